@@ -1,0 +1,42 @@
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Text;
+
+public sealed class ResourceLoader
+{
+	/// <summary>
+	/// Looks in the entry assembly, not this one. A missing resource yields an empty string.
+	/// </summary>
+	public static string ReadResourceText(string name)
+	{
+		StringBuilder stringBuilder = new StringBuilder();
+		using (Stream manifestResourceStream = System.Reflection.Assembly.GetEntryAssembly().GetManifestResourceStream(name))
+		{
+			if (manifestResourceStream != null)
+			{
+				manifestResourceStream.Position = 0L;
+				byte[] array = new byte[4096];
+				UTF8Encoding utf8Encoding = new UTF8Encoding();
+				for (int num = manifestResourceStream.Read(array, 0, 4096); num > 0; num = manifestResourceStream.Read(array, 0, 4096))
+				{
+					stringBuilder.Append(utf8Encoding.GetChars(array, 0, num));
+				}
+			}
+		}
+		return stringBuilder.ToString();
+	}
+
+	public static Image LoadResourceImage(string name)
+	{
+		Image result = null;
+		// The stream is left open because a Bitmap needs its source stream for its whole lifetime.
+		// Returns null when the resource is missing.
+		Stream manifestResourceStream = System.Reflection.Assembly.GetEntryAssembly().GetManifestResourceStream(name);
+		if (manifestResourceStream != null)
+		{
+			result = new Bitmap(manifestResourceStream);
+		}
+		return result;
+	}
+}
