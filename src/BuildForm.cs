@@ -7,7 +7,7 @@ public sealed partial class BuildForm : Form
 {
     private static void RunBuildWorker(object paramObject)
     {
-        BuildJob @params = paramObject as BuildJob;
+        WorkItemHolder @params = paramObject as WorkItemHolder;
         bool buildFailed = true;
 
         if (@params == null)
@@ -23,6 +23,6 @@ public sealed partial class BuildForm : Form
         {
             Trace.TraceError(e.ToString());
         }
-        instance.ShowResult(buildFailed);
+        sDlg.create_setup(buildFailed);
     }
 }

@@ -125,7 +125,7 @@ public sealed partial class FileEntryFactory : IArchive
 	public ArchiveEntry AddEntry(string path, bool useFileSystem)
 	{
 		ArchiveEntry entry = new ArchiveEntry(this.cipher.Encrypt(path));
-		entry.IsUtf8(this.flagSet);
+		entry.IsUtf8 = this.flagSet;
 		int attributes = 0;
 		bool applyAttributes = this.attributesToSet != 0;
 		FileInfo fileInfo = null;
@@ -139,31 +139,31 @@ public sealed partial class FileEntryFactory : IArchive
 			switch (this.timeMode)
 			{
 			case FileEntryFactory.TimeMode.CreationTime:
-				entry.LastModified(fileInfo.CreationTime);
+				entry.LastModified = fileInfo.CreationTime;
 				break;
 			case FileEntryFactory.TimeMode.CreationTimeUtc:
-				entry.LastModified(fileInfo.CreationTimeUtc);
+				entry.LastModified = fileInfo.CreationTimeUtc;
 				break;
 			case FileEntryFactory.TimeMode.LastAccessTime:
-				entry.LastModified(fileInfo.LastAccessTime);
+				entry.LastModified = fileInfo.LastAccessTime;
 				break;
 			case FileEntryFactory.TimeMode.LastAccessTimeUtc:
-				entry.LastModified(fileInfo.LastAccessTimeUtc);
+				entry.LastModified = fileInfo.LastAccessTimeUtc;
 				break;
 			case FileEntryFactory.TimeMode.LastWriteTime:
-				entry.LastModified(fileInfo.LastWriteTime);
+				entry.LastModified = fileInfo.LastWriteTime;
 				break;
 			case FileEntryFactory.TimeMode.LastWriteTimeUtc:
-				entry.LastModified(fileInfo.LastWriteTimeUtc);
+				entry.LastModified = fileInfo.LastWriteTimeUtc;
 				break;
 			case FileEntryFactory.TimeMode.Fixed:
-				entry.LastModified(this.fixedTime);
+				entry.LastModified = this.fixedTime;
 				break;
 			default:
 				throw new UnknownTimeModeException(StringTable.Get(-713604654));
 			}
 			// Set from the file's length on disk.
-			entry.CompressedSize(fileInfo.Length);
+			entry.CompressedSize = fileInfo.Length;
 			applyAttributes = true;
 			// Example: attributes 0x21 with mask 0x20 give 0x20, and attributesToSet is then ORed
 			// in.
@@ -171,12 +171,12 @@ public sealed partial class FileEntryFactory : IArchive
 		}
 		else if (this.timeMode == FileEntryFactory.TimeMode.Fixed)
 		{
-			entry.LastModified(this.fixedTime);
+			entry.LastModified = this.fixedTime;
 		}
 		if (applyAttributes)
 		{
 			attributes |= this.attributesToSet;
-			entry.ExternalAttributes(attributes);
+			entry.ExternalAttributes = attributes;
 		}
 		return entry;
 	}
@@ -192,7 +192,7 @@ public sealed partial class FileEntryFactory : IArchive
 	public ArchiveEntry AddDirectory(string path, bool useFileSystem)
 	{
 		ArchiveEntry entry = new ArchiveEntry(this.cipher.Decrypt(path));
-		entry.CompressedSize(0L);
+		entry.CompressedSize = 0L;
 		int attributes = 0;
 		DirectoryInfo directoryInfo = null;
 		if (useFileSystem)
@@ -204,25 +204,25 @@ public sealed partial class FileEntryFactory : IArchive
 			switch (this.timeMode)
 			{
 			case FileEntryFactory.TimeMode.CreationTime:
-				entry.LastModified(directoryInfo.CreationTime);
+				entry.LastModified = directoryInfo.CreationTime;
 				break;
 			case FileEntryFactory.TimeMode.CreationTimeUtc:
-				entry.LastModified(directoryInfo.CreationTimeUtc);
+				entry.LastModified = directoryInfo.CreationTimeUtc;
 				break;
 			case FileEntryFactory.TimeMode.LastAccessTime:
-				entry.LastModified(directoryInfo.LastAccessTime);
+				entry.LastModified = directoryInfo.LastAccessTime;
 				break;
 			case FileEntryFactory.TimeMode.LastAccessTimeUtc:
-				entry.LastModified(directoryInfo.LastAccessTimeUtc);
+				entry.LastModified = directoryInfo.LastAccessTimeUtc;
 				break;
 			case FileEntryFactory.TimeMode.LastWriteTime:
-				entry.LastModified(directoryInfo.LastWriteTime);
+				entry.LastModified = directoryInfo.LastWriteTime;
 				break;
 			case FileEntryFactory.TimeMode.LastWriteTimeUtc:
-				entry.LastModified(directoryInfo.LastWriteTimeUtc);
+				entry.LastModified = directoryInfo.LastWriteTimeUtc;
 				break;
 			case FileEntryFactory.TimeMode.Fixed:
-				entry.LastModified(this.fixedTime);
+				entry.LastModified = this.fixedTime;
 				break;
 			default:
 				throw new UnknownTimeModeException(StringTable.Get(-713604640));
@@ -231,12 +231,40 @@ public sealed partial class FileEntryFactory : IArchive
 		}
 		else if (this.timeMode == FileEntryFactory.TimeMode.Fixed)
 		{
-			entry.LastModified(this.fixedTime);
+			entry.LastModified = this.fixedTime;
 		}
 		// Bit 16 (0x10, FileAttributes.Directory) is always set, so the entry reads as a folder
 		// even when the path is absent.
 		attributes = (attributes | this.attributesToSet | 16);
-		entry.ExternalAttributes(attributes);
+		entry.ExternalAttributes = attributes;
 		return entry;
+	}
+
+	public enum TimeMode
+	{
+		LastWriteTime,
+		LastWriteTimeUtc,
+		CreationTime,
+		CreationTimeUtc,
+		LastAccessTime,
+		LastAccessTimeUtc,
+		Fixed
+	}
+
+	/// <summary>
+	/// Turns a path into an entry name: a file's as it is sanitized, a folder's ending in '/'.
+	/// </summary>
+	private sealed class PathResolver : IStringCipher
+	{
+		public string Encrypt(string path)
+		{
+			return ArchiveEntry.SanitizeName(path);
+		}
+
+		public string Decrypt(string path)
+		{
+			string name = ArchiveEntry.SanitizeName(path);
+			return name.EndsWith("/") ? name : name + "/";
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using Peltaro.Deliverables.ThinAppHelper.DataContainer;
 
 public interface IArchive
 {
@@ -29,7 +30,7 @@ internal interface IWriterFactory
     IBlockWriter CreateWriter(short tag, byte[] data, int offset, int count);
 }
 
-public delegate void LogMessageHandler(StatusSink sink, string message);
+public delegate void LogMessageHandler(ProcessRunnerForm sink, string message);
 
 public interface IDataSink
 {
@@ -55,17 +56,17 @@ public interface IStreamTransform
     Stream ApplyStream(Stream stream);
 }
 
-public delegate void ItemSelectedHandler(object sender, DirectoryDetails2 e);
+public delegate void ItemSelectedHandler(object sender, DirectoryDetails e);
 
-public delegate void ItemUpdatedHandler(object sender, KeyEventArgs2 e);
+public delegate void ItemUpdatedHandler(object sender, IScanItem e);
 
-public delegate void ItemRemovedHandler(object sender, ValueEventArgs e);
+public delegate void ItemRemovedHandler(object sender, RegistryValue e);
 
-public delegate void ItemAddedHandler(object sender, DirectoryDetails2 e);
+public delegate void ItemAddedHandler(object sender, DirectoryDetails e);
 
-public delegate void ValueChangedHandler(object sender, ValueDetails e);
+public delegate void ValueChangedHandler(object sender, RegistryValue e);
 
-public delegate void ValueRemovedHandler(object sender, ValueDetails e);
+public delegate void ValueRemovedHandler(object sender, RegistryValue e);
 
 public interface IFileMatcher
 {
@@ -78,4 +79,3 @@ public interface IStringCipher
     string Decrypt(string text);
 }
 
-public delegate void ArchiveStatusHandler(ArchiveSource source, ArchiveOptions options, string message);

@@ -18,17 +18,17 @@ public sealed partial class ProcessRunnerForm : System.Windows.Forms.Form
 		// 
 		// logo
 		// 
-		this.logo.Running = false;
-		this.logo.PenColor = System.Drawing.Color.DarkGray;
-		this.logo.IconCount = 8;
+		this.logo.Spinning = false;
+		this.logo.SpokeColor = System.Drawing.Color.DarkGray;
+		this.logo.SpokeStartRadius = 8;
 		this.logo.Location = new System.Drawing.Point(-1, 0);
 		this.logo.Name = "spnLoadingIcon";
-		this.logo.OuterRadius = 24;
-		this.logo.Overlap = 9;
-		this.logo.Speed = 100;
+		this.logo.SpokeCount = 24;
+		this.logo.SpokeEndRadius = 9;
+		this.logo.AnimationInterval = 100;
 		this.logo.Size = new System.Drawing.Size(45, 47);
-		this.logo.PenWidth = 4;
-		this.logo.SpinnerStyle = ProgressIndicator.ProgressStyle.Line;
+		this.logo.SpokeWidth = 4;
+		this.logo.Style = ProgressIndicator.ProgressStyle.MacOSX_Leopard;
 		this.logo.TabIndex = 0;
 		this.logo.Text = "spnLoadingIcon";
 		// 

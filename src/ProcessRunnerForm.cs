@@ -55,7 +55,7 @@ public sealed partial class ProcessRunnerForm : Form
 		WriteOutputLine(new string('=', 40));
 
 		instance.BackColor = System.Drawing.Color.DarkRed;
-		instance.logo.Running = true;
+		instance.logo.Spinning = true;
 		instance.titleLabel.Text = "Testing";
 		instance.subtitleLabel.Text = Path.GetFileName(text);
 		// Fits the wider of the two labels plus their left offset and a 5-pixel margin.
@@ -73,14 +73,14 @@ public sealed partial class ProcessRunnerForm : Form
 		// seconds. Closing then ends ShowDialog.
 		if (instance.InvokeRequired) { instance.Invoke(new ResultInvoker(UpdateResultState), new object[] { isLoaded }); Thread.Sleep(2500); instance.Invoke(new MethodInvoker(Close)); return; }
 
-		instance.logo.Running = false;
+		instance.logo.Spinning = false;
 		BackColor = isLoaded ? System.Drawing.Color.Red : System.Drawing.Color.Green;
 		if (isLoaded) 
 		{
-			instance.titleLabel.Text = "PASS";
+			instance.titleLabel.Text = "FAIL";
 			Console.Beep(1000, 250);
 		}
-		else instance.titleLabel.Text = "FAIL";
+		else instance.titleLabel.Text = "PASS";
 	}
 
 	private static string StripNullPrefix(string s)
@@ -88,7 +88,7 @@ public sealed partial class ProcessRunnerForm : Form
 		// When the text holds NUL characters, each character's low byte is reread as UTF-16. A
 		// leading NUL is dropped first. For example, "A\0B\0" gives bytes 41 00 42 00, which
 		// decode to "AB".
-		if (s.IndexOf('\0') != -1)
+		if (s != null && s.IndexOf('\0') != -1)
 		{
 			char[] arr = s.ToCharArray();
 			byte[] bytes = new byte[(arr[0] == '\0') ? arr.Length-1 : arr.Length];
@@ -136,6 +136,16 @@ public sealed partial class ProcessRunnerForm : Form
 		{
 			this.fileName = fileName;
 			this.projectPath = projectPath;
+		}
+
+		public string GetWorkingDirectory()
+		{
+			return fileName;
+		}
+
+		public string GetBuildScriptPath()
+		{
+			return projectPath;
 		}
 	}
 

@@ -7,6 +7,12 @@ using System.Configuration;
 public sealed partial class CrashReporter
 {
 
+    [STAThread]
+    static void Main(string[] args)
+    {
+        new CrashReporter().Main();
+    }
+
     public void Main()
     {
 
@@ -24,7 +30,7 @@ public sealed partial class CrashReporter
         }
 
         LicenseChecker checker = new LicenseChecker(new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 });
-        if (!checker.ValidateUnlocked())
+        if (!checker.Verify())
         {
             DialogResult result = MessageBox.Show(@"You are not allowed to run this program!
 Exiting application.", "Unlock - ThinApp Tasks!", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);

@@ -14,7 +14,7 @@ public sealed partial class ProjectBuilder
             string startDir = GetProjectFilePath(fullPath);
             string buildScriptFile = GetDefaultExecutable();
 
-            details.CollectData();
+            details.SaveToFile();
 
             //remove old files from all lists
             foreach (DirectoryDetails directory in GetDirectories())

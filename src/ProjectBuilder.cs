@@ -8,7 +8,7 @@ using Peltaro.Deliverables.ThinAppHelper.DataContainer;
 /// Loads one project folder: its details, executables, optional shortcut registry and the matching
 /// child directories.
 /// </summary>
-public sealed class ProjectBuilder
+public sealed partial class ProjectBuilder
 {
     private String fullPath;
     private String fileName;
@@ -35,7 +35,7 @@ public sealed class ProjectBuilder
 
         // The shortcut registry exists only when parsing is enabled at construction time;
         // otherwise shortcut methods do nothing or return null.
-        if (AppSettings2.GetShortcutParsingEnabled())
+        if (AppSettings2.IsRegistryEnabled())
         {
             shortcutRegistry = new RegistryFileParser(path);
         }
@@ -125,7 +125,7 @@ public sealed class ProjectBuilder
             changed |= directory.IsDirty();
         }
 
-        if (AppSettings2.GetShortcutParsingEnabled() && shortcutRegistry != null)
+        if (AppSettings2.IsRegistryEnabled() && shortcutRegistry != null)
         {
             changed |= shortcutRegistry.HasChanges();
         }
@@ -176,7 +176,7 @@ public sealed class ProjectBuilder
             return;
         }
 
-        shortcutRegistry.RemoveByPrefix(item.Key);
+        shortcutRegistry.RemoveByPrefix(item.CompletePath());
     }
 
     /// <summary>

@@ -19,13 +19,23 @@ public sealed partial class RecentProjectsPanel : UserControl
         {
             if (string.IsNullOrEmpty(location)) return;
             if (!Directory.Exists(location)) return;
-            name = ShortAssemblyName(location);
+            name = RecentProjectsPanel.ShortAssemblyName(location);
             path = location;
         }
 
         public override string ToString()
         {
             return ShortAssemblyName();
+        }
+
+        public string ShortAssemblyName()
+        {
+            return name;
+        }
+
+        public string FullName()
+        {
+            return path;
         }
     }
 
@@ -65,7 +75,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 		}
 	}
 
-	private string ShortAssemblyName(string text)
+	private static string ShortAssemblyName(string text)
 	{
 		// Paths under 55 characters are shown unchanged.
 		if (text.Length < 55) return text;
@@ -95,7 +105,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 
 	private void UpdateMruUI()
 	{
-		lblFolderName.Text = AppSettings2.CurrentProject() == null ? StringTable.Get(-713592794) : AppSettings2.CurrentProject().GetFileName();
+		lblFolderName.Text = AppSettings2.GetCurrentProject() == null ? StringTable.Get(-713592794) : AppSettings2.GetCurrentProject().GetFileName();
 		// Each link keeps its MruLocation in Tag, which the double-click handler reads back. Its
 		// text comes from ToString.
 		lnkReserved1.Tag = new MruLocation(Peltaro.Deliverables.ThinAppHelper.Properties.Settings.Default.MRULocation1);
@@ -206,7 +216,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 
 	private void lstExpansions_Backup_Click(object sender, EventArgs e)
 	{
-		lstExpansions_Backup_Click(AppSettings2.CurrentProject(), AppSettings2.BackupPath());
+		lstExpansions_Backup_Click(AppSettings2.GetCurrentProject(), AppSettings2.GetSharedPath());
 	}
 
 	private void lstExpansions_OpenExplorer_Click(object sender, EventArgs e)
@@ -225,7 +235,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 		}
 		// Both the project folder and the backup folder must exist, or an error box is shown and
 		// nothing is written.
-		if (string.IsNullOrEmpty(AppSettings2.BackupPath()) || !Directory.Exists(AppSettings2.BackupPath()))
+		if (string.IsNullOrEmpty(AppSettings2.GetSharedPath()) || !Directory.Exists(AppSettings2.GetSharedPath()))
 		{
 			MessageBox.Show(StringTable.Get(-713591980), StringTable.Get(-713606527), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
@@ -233,6 +243,6 @@ public sealed partial class RecentProjectsPanel : UserControl
 		// Backup
 		DeployForm.BackupFolder(
 			link.GetFullPath(),
-			Path.Combine(AppSettings2.BackupPath(), link.GetFileName() + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".zip"));
+			Path.Combine(AppSettings2.GetSharedPath(), link.GetFileName() + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".zip"));
 	}
 }

@@ -31,7 +31,7 @@ internal sealed partial class RegistryFileParser
                 if (key == null)
                     return true;
 
-                if (!key.containsRegValName(curRegValueName))
+                if (!key.ValueNameExists(curRegValueName))
                 {
                     //Add Registry field
                     RegistryValue newRegValue = RegistryValue.Create(curRegValueName,
@@ -39,16 +39,16 @@ internal sealed partial class RegistryFileParser
                                                                        currentRegValueType,
                                                                        currentRegValueValue,
                                                                        currentRegValueIsMacro);
-                    key.addRegValue(newRegValue);
+                    key.SetValue(newRegValue);
 
                 }
                 else
                 {
-                    Trace.TraceWarning("Entry {0} multiple occurrences in {1}!", curRegValueName, key.KeyPath);
+                    Trace.TraceWarning("Entry {0} multiple occurrences in {1}!", curRegValueName, key.CompletePath());
 
                     int cnt = 0;
                     string name = string.Format("{0}", curRegValueName);
-                    while (key.containsRegValName(name))
+                    while (key.ValueNameExists(name))
                     {
                         cnt++;
                         name = string.Format("{0}_{1}", curRegValueName, cnt);
@@ -59,7 +59,7 @@ internal sealed partial class RegistryFileParser
                                             currentRegValueType,
                                             currentRegValueValue,
                                             currentRegValueIsMacro);
-                    key.addRegValue(regValue);
+                    key.SetValue(regValue);
                 }
                 curRegValueName = null;
                 addCurRegEntryLaterOn = false;
@@ -83,8 +83,8 @@ internal sealed partial class RegistryFileParser
 
             if (!items.ContainsKey(regKeyKeyPath.ToLower()))
             {
-                key = new IScanItem(regKeyKeyPath, EnumParser.ParseIsolationMode(isolationMode, IsolationModesExt.Inherited));
-                items.Add(key.KeyPath.ToLower(), key);
+                key = new IScanItem(regKeyKeyPath, EnumParser.ConvertStringToEnum(isolationMode, IsolationModesExt.Inherited));
+                items.Add(key.CompletePath().ToLower(), key);
             }
             else
             {
@@ -104,7 +104,7 @@ internal sealed partial class RegistryFileParser
         if (key.GetHiveType() == RegistryHiveType.UNDEFINED && key.RegEntries.Count == 0)
             return;
 
-        string regCompleteKeyPath = key.getCompleteRegistryKeyPath();
+        string regCompleteKeyPath = key.CompletePath();
         string[] keyParts = regCompleteKeyPath.Split(new char[] { '\\' });
 
         if (keyParts.Length < 1)
@@ -134,7 +134,7 @@ internal sealed partial class RegistryFileParser
         writer.Write("[{0},C:\\%SystemRoot%\\System32\\regsvr32.exe /s ,58]\r\n" +
              "REGKEY:{0}:{1}\r\n",
             EnumParser.GetHiveName(key.GetHiveType()),
-            key.getCompleteRegistryKeyPath());
+            key.CompletePath());
 
         //Values
         if (key.RegEntries.Count > 0)
@@ -155,13 +155,13 @@ internal sealed partial class RegistryFileParser
         if (key == null)
             return;
 
-        if (items.ContainsKey(key.getCompleteRegistryKeyPath()))
+        if (items.ContainsKey(key.CompletePath()))
         {
             Trace.TraceInformation("Entry already exists!");
             return;
         }
 
-        items.Add(key.getCompleteRegistryKeyPath(), key);
+        items.Add(key.CompletePath(), key);
 
         dirty = true;
     }

@@ -16,6 +16,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 	/// a path or on values.
 	/// </summary>
 	private SelectionState selectionState = SelectionState.None;
+	private enum SelectionState { None, Path, Value }
 	private IScanItem selectedKey = null;
 	
 	/// <summary>
@@ -76,7 +77,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 				// For each value insert a list view item containing an icon signifying
 				// the registry value type and the value name
-				foreach (RegistryValue RegistryValueItem in ProjectDetails.RegistryValues)
+				foreach (RegistryValue RegistryValueItem in ProjectDetails.RegEntries)
 				{
 					string[] SubItems = new string[] { RegistryValueItem.GetName(), RegistryValueItem.GetTypeName(), RegistryValueItem.GetValue() };
 					ListViewItem LvItem = new ListViewItem(SubItems, ClassifyValueType(RegistryValueItem.Type));
@@ -268,7 +269,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 		// root, the name alone is the path. For any other parent tag, ParentPath stays null.
 		if (ParentNode.Tag is IScanItem)
 		{
-			ParentPath = System.IO.Path.Combine((ParentNode.Tag as IScanItem).CompletePath(), NodeName);
+			ParentPath = (ParentNode.Tag as IScanItem).CompletePath() + "\\" + NodeName;
 		}
 		if (ParentNode.Tag is Peltaro.Deliverables.ThinAppHelper.DataContainer.ProjectDetails)
 		{
@@ -338,7 +339,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 			// This check runs after the shortcut step, which is skipped for Inherited, so a
 			// refusal here leaves the project's shortcuts unchanged.
-			if ((SelectedNodeRegistry.RegistryValues.Count > 0) && (State == Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited))
+			if ((SelectedNodeRegistry.RegEntries.Count > 0) && (State == Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited))
 			{
 				MessageBox.Show("Cannot use inherit for a path which has assigned values - delete the values first", "ThinApp Helper", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
@@ -705,12 +706,12 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 	private void OnAddValueKind4Click(object sender, EventArgs e)
 	{
-		AddValue(RegistryType.MultiString);
+		AddValue(RegistryType.StringMulti);
 	}
 
 	private void OnAddValueKind5Click(object sender, EventArgs e)
 	{
-		AddValue(RegistryType.ExpandString);
+		AddValue(RegistryType.StringExpandable);
 	}
 
 	private void AddValue(RegistryType ValueType)

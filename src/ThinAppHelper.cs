@@ -120,7 +120,7 @@ public sealed partial class BuildForm : Form
        sDlg.label1.Text = "Capturing Snapshot";
        sDlg.label2.Text = Path.GetFileName(builder.GetFileName());
        sDlg.Width = Math.Max(sDlg.label1.Width, sDlg.label2.Width)+sDlg.label2.Left+5;
-       if(!builder.IsReadOnly) {
+       if(!builder.IsReadOnly()) {
            if(MessageBox.Show("Are you sure you trust this program?", "ThinAppHelper", MessageBoxButtons.YesNo) != DialogResult.Yes)
                return false;
        }
@@ -156,6 +156,10 @@ public sealed partial class BuildForm : Form
 
        public WorkItemHolder(ProjectBuilder builder) {
            this.builder = builder;
+       }
+
+       public ProjectBuilder GetProject() {
+           return builder;
        }
    }
 

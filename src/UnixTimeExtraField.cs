@@ -155,4 +155,12 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 		this.flags = (UnixTimeExtraField.TimestampFlags)((byte)((byte)this.flags | 4));
 		this.createdTime = value;
 	}
+
+	[Flags]
+	public enum TimestampFlags : byte
+	{
+		ModificationTime = 1,
+		AccessTime = 2,
+		CreateTime = 4
+	}
 }

@@ -65,7 +65,7 @@ internal sealed class ZipArchiver
             // For a workaround have a dummy file in each folder (end with slash '/'),
             // or extract the zip containing the new empty directory,
             // with the zip containing the current directory.                
-            fils.Add(Dir + @"\");
+            fils.Add(Dir + Path.DirectorySeparatorChar);
         }
         return fils;
     }

@@ -52,6 +52,27 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
         BasedOnRight
     }
 
+    public enum RegistryType
+    {
+        Unknown,
+        String,
+        StringMulti,
+        StringExpandable,
+        Binary,
+        DWord,
+        QWord
+    }
+
+    public enum RegistryHiveType
+    {
+        UNDEFINED,
+        HKEY_CLASSES_ROOT,
+        HKEY_CURRENT_USER,
+        HKEY_LOCAL_MACHINE,
+        HKEY_USERS,
+        HKEY_CURRENT_CONFIG
+    }
+
     [Serializable]
     [DefaultProperty("Value")]
     public abstract class RegistryValue

@@ -58,18 +58,18 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
                 ConfigFile iniFile = new ConfigFile(path, true);
                 this.originalName = exe;
                 this.executableName = exe;
-                this.source = iniFile.ReadString(exe, "Source");
-                this.workingDirectory = iniFile.ReadString(exe, "WorkingDirectory");
-                this.fileTypes = iniFile.ReadString(exe, "FileTypes");
-                this.shortcut = iniFile.ReadString(exe, "Shortcut");
-                this.shortcuts = iniFile.ReadString(exe, "Shortcuts");
-                this.commandLine = iniFile.ReadString(exe, "CommandLine");
+                this.source = iniFile.ReadStringOrEmpty(exe, "Source");
+                this.workingDirectory = iniFile.ReadStringOrEmpty(exe, "WorkingDirectory");
+                this.fileTypes = iniFile.ReadStringOrEmpty(exe, "FileTypes");
+                this.shortcut = iniFile.ReadStringOrEmpty(exe, "Shortcut");
+                this.shortcuts = iniFile.ReadStringOrEmpty(exe, "Shortcuts");
+                this.commandLine = iniFile.ReadStringOrEmpty(exe, "CommandLine");
                 // No is passed as the fallback for the Disabled value read from the file.
-                this.disabled = EnumParser.GetEnumFromString(iniFile.ReadValue(exe, "Disabled"), YesNoEnum.No);
-                this.icon = iniFile.ReadString(exe, "Icon");
+                this.disabled = EnumParser.ConvertStringToEnum(iniFile.ReadStringOrEmpty(exe, "Disabled"), YesNoEnum.No);
+                this.icon = iniFile.ReadStringOrEmpty(exe, "Icon");
                 // Whether this is a root container is not stored directly. It is true when
                 // StartDirectory is present and not empty.
-                this.rootContainer = !string.IsNullOrEmpty(iniFile.ReadString(exe, "StartDirectory"));
+                this.rootContainer = !string.IsNullOrEmpty(iniFile.ReadStringOrEmpty(exe, "StartDirectory"));
             }
             catch (Exception ex)
             {
@@ -97,7 +97,7 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
                 // "tool.exe".
                 string exe = exacutable.ToLower().EndsWith(".exe") || exacutable.ToLower().EndsWith(".dat") ? exacutable : exacutable + ".exe";
 
-                iniFile.WriteSection(exe);
+                iniFile.DeleteSection(exe);
             }
             catch (Exception ex)
             {
@@ -135,13 +135,13 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
                         // Every key is copied from the old section to the new one before the old
                         // section is touched. The fields written afterwards then replace the
                         // copied values under the new name.
-                        string[] keys = iniFile.GetKeys(this.originalName);
+                        string[] keys = iniFile.GetKeyNamesInSection(this.originalName);
                         foreach (string key in keys)
                         {
-                            iniFile.AddKey(exe, key, iniFile.ReadString(this.originalName, key));
+                            iniFile.WriteValue(exe, key, iniFile.ReadStringOrEmpty(this.originalName, key));
                         }
 
-                        iniFile.WriteSection(this.originalName);
+                        iniFile.DeleteSection(this.originalName);
                         // From here on, the new name is what ToString returns and what later saves
                         // compare against. A second save with the same name therefore skips the
                         // copy.
@@ -155,7 +155,7 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
                     iniFile.WriteString(exe, "CommandLine", this.commandLine);
                     // Disabled is stored as the enum's integer value, not as text. InitializeEntry
                     // writes 0 for the same key.
-                    iniFile.WriteString(exe, "Disabled", (int)this.disabled);
+                    iniFile.WriteInt(exe, "Disabled", (int)this.disabled);
                     iniFile.WriteString(exe, "Icon", this.icon);
                     
                     // The two kinds of entry are kept apart. A root container has a StartDirectory
@@ -168,13 +168,13 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
                         // The folder under containerRootPath uses the same string-table entry as
                         // InitializeEntry, so both ways of setting up a root container write the
                         // same StartDirectory.
-                        iniFile.AddKey(exe, "StartDirectory", Path.Combine(containerRootPath, StringTable.GetString(-713596769)));
+                        iniFile.WriteValue(exe, "StartDirectory", Path.Combine(containerRootPath, StringTable.GetString(-713596769)));
                     }
                     else
                     {
                         // We have a normal executable. So remove the startdirectory.
                         iniFile.DeleteKey(exe, "StartDirectory");
-                        iniFile.AddKey(exe, "Shortcut", uninstallerPath);
+                        iniFile.WriteValue(exe, "Shortcut", uninstallerPath);
                     }
 
                     // The dirty flag is cleared only after every write has succeeded. If any write
@@ -205,7 +205,7 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
             iniFile.DeleteKey(download, "Shortcut");
             // An empty string is passed as the default. A Source that is missing and one that is
             // empty are therefore handled the same way.
-            string source = iniFile.ReadValue(download, "Source", string.Empty);
+            string source = iniFile.ReadString(download, "Source", string.Empty);
             if (string.IsNullOrEmpty(source))
             {
                 source = "%ProgramFilesDir%/";
@@ -213,13 +213,13 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
                 // .exe. A .dat container never gets them.
                 if (Path.GetExtension(download.ToLower()) == ".exe")
                 {
-                    iniFile.AddKey(download, "CommandLine", Settings.Default.ThinAppEnableOptions);
+                    iniFile.WriteValue(download, "CommandLine", Settings.Default.ThinAppEnableOptions);
                 }
             }
 
-            iniFile.AddKey(download, "Source", source);
-            iniFile.AddKey(download, "StartDirectory", Path.Combine(containerName, StringTable.GetString(-713596769)));
-            iniFile.WriteString(download, "Disabled", 0);
+            iniFile.WriteValue(download, "Source", source);
+            iniFile.WriteValue(download, "StartDirectory", Path.Combine(containerName, StringTable.GetString(-713596769)));
+            iniFile.WriteInt(download, "Disabled", 0);
         }
 
         /// <summary>
@@ -246,7 +246,7 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
         /// <returns>The full path of the package ini file.</returns>
         private static string GetPackageIniPath(string path)
         {
-            string packagePath = Path.Combine(path, Settings.Default.PackageIni);
+            string packagePath = ProjectBuilder.GetProjectFilePath(path);
             return packagePath;
         }
 
@@ -262,7 +262,7 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
 
             try
             {
-                string packagePath = Path.Combine(path, Settings.Default.PackageIni);
+                string packagePath = ProjectBuilder.GetProjectFilePath(path);
                 ConfigFile iniFile = new ConfigFile(packagePath, true);
 
                 string[] sections = iniFile.GetSectionNames();
@@ -281,7 +281,7 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
                     else if (section.ToLower().EndsWith(".exe") || section.ToLower().EndsWith(".dat"))
                     {
                         // Look for entries that have a 'Source' - this identifies an 'executable' section.
-                        string source = iniFile.ReadValue(section, "Source", null);
+                        string source = iniFile.ReadString(section, "Source", null);
 
                         if (source != null)
                         {

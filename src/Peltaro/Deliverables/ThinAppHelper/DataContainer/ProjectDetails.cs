@@ -81,72 +81,72 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
 			try
 			{
 				//Read options-detail from .ini-file.
-				configfileFullPath = System.IO.Path.Combine(deliverableDirectoryFullPath, PackageFacade.CPackageOption );
+				configfileFullPath = ProjectBuilder.GetProjectFilePath(deliverableDirectoryFullPath);
 				ConfigFile ini = new ConfigFile(configfileFullPath, true);//create/open package-file.
 				
 				// A missing key yields the default string, which does not match the true value, so
 				// the project counts as not managed. The comparison upper-cases only the value
 				// read, so the stored case of the true value does not matter.
 				mManagedByThinAppHelper = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CManagedByThinApphelper, PackageFacade.CDefaultStringValue).ToUpper() == PackageFacade.CTrueStringValue;
-				mCapturedUsingVersion = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CCapturedUsingVersion);
+				mCapturedUsingVersion = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CCapturedUsingVersion);
 
 				// Enum options stored by name are read as strings here and parsed back into the
 				// enum. The second argument is the value to use when the text cannot be parsed,
 				// for example Fast for compression. SaveToFile writes these options with
 				// ToString(), so renaming an enum member breaks existing files.
-				mCompressionType = EnumParser.ConvertStringToEnum<CompressionTypes>(ini.ReadString(PackageFacade.CBuildOptions, PackageFacade.CCompressionType), CompressionTypes.Fast);
-				mDirectoryIsolationMode = EnumParser.ConvertStringToEnum<IsolationModes>(ini.ReadString(PackageFacade.CIsolationOptions, PackageFacade.CDirectoryIsolationMode), IsolationModes.WriteCopy);
-				mRegistryIsolationMode = EnumParser.ConvertStringToEnum<IsolationModes>(ini.ReadString(PackageFacade.CIsolationOptions, PackageFacade.CRegistryIsolationMode), IsolationModes.WriteCopy);
-				mIsolatedMemoryObjects = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedMemoryObjects);
-				mIsolatedSyncronizationObjects = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedSyncronizationObjects);
-				mExternalComObjects = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CExternalCOMObjects);
-				mExternalDLLs = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CExternalDLLs);
-				mPermittedGroups = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CPermittedGroups);
-				mInventoryName = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CInventoryName);
-				mUpgradePath = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CUpgradePath);
+				mCompressionType = EnumParser.ConvertStringToEnum<CompressionTypes>(ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CCompressionType), CompressionTypes.Fast);
+				mDirectoryIsolationMode = EnumParser.ConvertStringToEnum<IsolationModes>(ini.ReadStringOrEmpty(PackageFacade.CIsolationOptions, PackageFacade.CDirectoryIsolationMode), IsolationModes.WriteCopy);
+				mRegistryIsolationMode = EnumParser.ConvertStringToEnum<IsolationModes>(ini.ReadStringOrEmpty(PackageFacade.CIsolationOptions, PackageFacade.CRegistryIsolationMode), IsolationModes.WriteCopy);
+				mIsolatedMemoryObjects = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedMemoryObjects);
+				mIsolatedSyncronizationObjects = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedSyncronizationObjects);
+				mExternalComObjects = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CExternalCOMObjects);
+				mExternalDLLs = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CExternalDLLs);
+				mPermittedGroups = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CPermittedGroups);
+				mInventoryName = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CInventoryName);
+				mUpgradePath = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CUpgradePath);
 				
-				mMsiFileName = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIName);
+				mMsiFileName = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIName);
 				// Yes/no and install-mode options are stored as integers. -1 is what ReadInt
 				// returns when the key is absent, and turning it into the given fallback is left
 				// to EnumParser. SaveToFile writes these with an (int) cast, so the numeric values
 				// of the enum members must stay stable.
 				mMsiDefaultInstallAllUsers = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CMSIDefaultInstallAllUsers, -1), MSIInstallAllUsersEnum.PerMachine);
-				mMsiInstallationPath = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIInstallationPath);
-				mMsiManufacturer = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIManufacturer);
-				mMsiProductCode = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIProductCode);
-				mMsiProductVersion = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIProductVersion);
+				mMsiInstallationPath = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIInstallationPath);
+				mMsiManufacturer = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIManufacturer);
+				mMsiProductCode = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIProductCode);
+				mMsiProductVersion = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIProductVersion);
 				mMsiRequireElevatedPrivileges = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CMSIRequireElevatedPrivileges, -1), YesNoEnum.Yes);
-				mMsiUpgradeCode = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIUpgradeCode);
+				mMsiUpgradeCode = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIUpgradeCode);
 				mNetRelaunch = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CNetRelaunch, -1), YesNoEnum.Yes);
 				// When no sandbox name is stored, the inventory name read above is used instead.
 				// This line must therefore stay after the InventoryName read.
 				mSandboxName = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxName, mInventoryName);
-				mSandboxPath = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxDirectory);
+				mSandboxPath = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxDirectory);
 				mRemoveSandboxOnExit = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CRemoveSandboxOnExit, -1), YesNoEnum.No);
 				mSandboxNetDrives = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxNetDrives, -1), YesNoEnum.No);
 				mSandboxRemovableDisks = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxRemovableDisks, -1), YesNoEnum.No);
 				
-				mOutdir = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.COutdir);
-				mLogPath = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CLogPath);
+				mOutdir = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.COutdir);
+				mLogPath = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CLogPath);
 				mDisableTracing = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CDisabletracing, -1), YesNoEnum.No);
 				mVirtualizeExternalOutOfProcessCOM = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualizeExternalOutOfProcessCOM, -1), YesNoEnum.Yes);
 				// A missing computer name reads as an empty string rather than ConfigFile's own
 				// default.
 				mVirtualComputerName = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualComputerName, string.Empty);
-				mVirtualDrives = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualDrives);
+				mVirtualDrives = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualDrives);
 
-				mOptionalAppLinks = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.COptionalAppLinks);
-				mRequiredAppLinks = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CRequiredAppLinks);
-				mAppSyncURL = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncURL);
-				mAppSyncUpdateFrequency = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdateFrequency);
-				mAppSyncExpirePeriod = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpirePeriod);
-				mAppSyncWarningPeriod = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningPeriod);
-				mAppSyncWarningFrequency = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningFrequency);
-				mAppSyncWarningMessage = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningMessage);
-				mAppSyncExpireMessage = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpireMessage);
-				mAppSyncUpdatedMessage = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdatedMessage);
+				mOptionalAppLinks = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.COptionalAppLinks);
+				mRequiredAppLinks = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CRequiredAppLinks);
+				mAppSyncURL = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncURL);
+				mAppSyncUpdateFrequency = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdateFrequency);
+				mAppSyncExpirePeriod = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpirePeriod);
+				mAppSyncWarningPeriod = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningPeriod);
+				mAppSyncWarningFrequency = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningFrequency);
+				mAppSyncWarningMessage = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningMessage);
+				mAppSyncExpireMessage = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpireMessage);
+				mAppSyncUpdatedMessage = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdatedMessage);
 				// This read passes no explicit default to ReadInt, unlike the other integer reads.
-				mAppSyncClearSandboxOnUpdate = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncClearSandboxOnUpdate), YesNoEnum.No);
+				mAppSyncClearSandboxOnUpdate = EnumParser.ConvertStringToEnum(ini.ReadIntOrZero(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncClearSandboxOnUpdate), YesNoEnum.No);
 
 				// The child-process mode is stored by name. An empty or unknown value falls back
 				// to Virtual.
@@ -181,20 +181,20 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
 				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CManagedByThinApphelper, PackageFacade.CTrueStringValue); mManagedByThinAppHelper = true;
 				// The captured version has no setter, so this writes back the value loaded from
 				// the file.
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CCapturedUsingVersion, mCapturedUsingVersion);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CCapturedUsingVersion, mCapturedUsingVersion);
 
 				// These three options go to their own sections, matching where the constructor
 				// reads them. All other options use the active-solution section.
 				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.CCompressionType, mCompressionType.ToString());
 				ini.WriteString(PackageFacade.CIsolationOptions, PackageFacade.CDirectoryIsolationMode, mDirectoryIsolationMode.ToString());
 				ini.WriteString(PackageFacade.CIsolationOptions, PackageFacade.CRegistryIsolationMode, mRegistryIsolationMode.ToString());
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedMemoryObjects, mIsolatedMemoryObjects);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedSyncronizationObjects, mIsolatedSyncronizationObjects);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CExternalCOMObjects, mExternalComObjects);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CExternalDLLs, mExternalDLLs);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CPermittedGroups, mPermittedGroups);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CInventoryName, mInventoryName);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CUpgradePath, mUpgradePath);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedMemoryObjects, mIsolatedMemoryObjects);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedSyncronizationObjects, mIsolatedSyncronizationObjects);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CExternalCOMObjects, mExternalComObjects);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CExternalDLLs, mExternalDLLs);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CPermittedGroups, mPermittedGroups);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CInventoryName, mInventoryName);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CUpgradePath, mUpgradePath);
 				// Yes/no values are written as integers, matching the ReadInt calls in the
 				// constructor.
 				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CAutoStartServices, (int)mAutoStartServices);
@@ -209,34 +209,34 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
 				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CMSIRequireElevatedPrivileges, (int)mMsiRequireElevatedPrivileges);
 				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIUpgradeCode, mMsiUpgradeCode);
 				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CNetRelaunch, (int)mNetRelaunch);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxName, mSandboxName);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxDirectory, mSandboxPath);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxName, mSandboxName);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxDirectory, mSandboxPath);
 				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CRemoveSandboxOnExit, (int)mRemoveSandboxOnExit);
 				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxNetDrives, (int)mSandboxNetDrives);
 				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxRemovableDisks, (int)mSandboxRemovableDisks);
 				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.COutdir, mOutdir);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CLogPath, mLogPath);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CLogPath, mLogPath);
 				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CDisabletracing, (int)mDisableTracing);
 				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualizeExternalOutOfProcessCOM, (int)mVirtualizeExternalOutOfProcessCOM);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualComputerName, mVirtualComputerName);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualDrives, mVirtualDrives);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualComputerName, mVirtualComputerName);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualDrives, mVirtualDrives);
 				
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CRequiredAppLinks, mRequiredAppLinks);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.COptionalAppLinks, mOptionalAppLinks);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CRequiredAppLinks, mRequiredAppLinks);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.COptionalAppLinks, mOptionalAppLinks);
 
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncURL, mAppSyncURL);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdateFrequency, mAppSyncUpdateFrequency);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpirePeriod, mAppSyncExpirePeriod);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningPeriod, mAppSyncWarningPeriod);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningFrequency, mAppSyncWarningFrequency);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningMessage, mAppSyncWarningMessage);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpireMessage, mAppSyncExpireMessage);
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdatedMessage, mAppSyncUpdatedMessage);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncURL, mAppSyncURL);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdateFrequency, mAppSyncUpdateFrequency);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpirePeriod, mAppSyncExpirePeriod);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningPeriod, mAppSyncWarningPeriod);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningFrequency, mAppSyncWarningFrequency);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningMessage, mAppSyncWarningMessage);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpireMessage, mAppSyncExpireMessage);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdatedMessage, mAppSyncUpdatedMessage);
 				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncClearSandboxOnUpdate, (int)mAppSyncClearSandboxOnUpdate);
 
 				// Written by name, matching the string parse in the constructor.
 				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CChildProcessEnvironmentDefault, mChildProcessEnvironmentDefault.ToString());
-				ini.WriteStringValue(PackageFacade.CActivePackageSolution, PackageFacade.CChildProcessEnvironmentExceptions, mChildProcessEnvironmentExceptions);
+				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CChildProcessEnvironmentExceptions, mChildProcessEnvironmentExceptions);
 
 				// The flag is cleared only after every write above has succeeded.
 				dirty = false;//So by writing all options, all options are dirty=false.

@@ -228,5 +228,38 @@ namespace Peltaro.Deliverables.ThinAppHelper.Properties
                 this["HideBuildScreens"] = value;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Yes")]
+        public string OptionYes
+        {
+            get
+            {
+                return ((string)(this["OptionYes"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("No")]
+        public string OptionNo
+        {
+            get
+            {
+                return ((string)(this["OptionNo"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string ThinAppEnableOptions
+        {
+            get
+            {
+                return ((string)(this["ThinAppEnableOptions"]));
+            }
+        }
     }
 }
