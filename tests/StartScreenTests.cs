@@ -1,0 +1,108 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Peltaro.Deliverables.ThinAppHelper.Properties;
+using Xunit;
+
+/// <summary>
+/// The recent projects panel, the settings window and AppSettings2 behind them.
+/// </summary>
+public class StartScreenTests
+{
+    private readonly RecentProjectsPanel panel = new RecentProjectsPanel();
+
+    public StartScreenTests()
+    {
+        AppSettings2.SetUseCustomProjectsPath(false);
+        for (int i = 1; i <= 5; i++)
+            Settings.Default["MRULocation" + i] = "";
+    }
+
+    [Fact]
+    public void OpeningAProjectUpdatesTheRecentList()
+    {
+        string parent = TestSupport.NewFolder();
+        string[] dirs = new string[6];
+        for (int i = 0; i < dirs.Length; i++)
+        {
+            dirs[i] = Path.Combine(parent, "P" + i);
+            Directory.CreateDirectory(dirs[i]);
+            File.WriteAllText(ProjectBuilder.GetProjectFilePath(dirs[i]), TestSupport.Settings);
+            panel.OpenPath(dirs[i]);
+        }
+        Settings.Default.MRULocation4 = dirs[2].ToUpper();
+        panel.OpenPath(dirs[2]);
+
+        Assert.Equal(dirs[2], AppSettings2.GetCurrentProject().GetFullPath());
+        Assert.Equal(new[] { dirs[2], dirs[5], dirs[4], dirs[3], dirs[1] },
+            Enumerable.Range(1, 5).Select(i => (string)Settings.Default["MRULocation" + i]));
+        Assert.Equal("P2", TestSupport.Get<Label>(panel, "lblFolderName").Text);
+        Assert.Equal(dirs[2], TestSupport.Get<LinkLabel>(panel, "lnkReserved1").Text);
+        Assert.Equal(parent, AppSettings2.LastText());
+    }
+
+    [Fact]
+    public void LastFolderListsOnlyProjects()
+    {
+        string parent = TestSupport.NewFolder();
+        Directory.CreateDirectory(Path.Combine(parent, "Plain"));
+        foreach (string name in new[] { "One", "Two" })
+        {
+            Directory.CreateDirectory(Path.Combine(parent, name));
+            File.WriteAllText(ProjectBuilder.GetProjectFilePath(Path.Combine(parent, name)), "");
+        }
+        AppSettings2.SetUseCustomProjectsPath(true);
+        AppSettings2.SetCustomProjectsPath(parent);
+
+        panel.RefreshFileList();
+
+        Assert.Equal(new[] { "One", "Two" }, TestSupport.Get<ListBox>(panel, "lstExpansions").Items.Cast<string>().OrderBy(n => n));
+        Assert.Equal(parent, TestSupport.Get<Label>(panel, "lblLastFolder").Text);
+    }
+
+    [Fact]
+    public void LastTextCases()
+    {
+        Assert.Equal("", AppSettings2.LastText());
+        Settings.Default.MRULocation1 = "/projects/App";
+        Assert.Equal("/projects", AppSettings2.LastText());
+        AppSettings2.SetUseCustomProjectsPath(true);
+        AppSettings2.SetCustomProjectsPath("/custom");
+        Assert.Equal("/custom", AppSettings2.LastText());
+    }
+
+    [Fact]
+    public void SettingsWindowShowsAndSavesTheSettings()
+    {
+        AppSettings2.SetCustomProjectsPath("/a");
+        AppSettings2.SetSharedPath("/b");
+        AppSettings2.SetToolPath("/c");
+        AppSettings2.SetToolOptionEnabled(false);
+        AppSettings2.SetFirstOptionDisabled(true);
+        AppSettings2.SetSecondOptionEnabled(true);
+        using (SettingsForm form = new SettingsForm())
+        {
+            form.Show();
+            Assert.Equal("/b", TestSupport.Get<TextBox>(form, "sharedPathTextBox").Text);
+            Assert.False(TestSupport.Get<CheckBox>(form, "firstOptionCheckBox").Checked);
+            Assert.True(TestSupport.Get<TextBox>(form, "projectsPathTextBox").ReadOnly);
+
+            TestSupport.Get<RadioButton>(form, "customProjectsPathRadioButton").Checked = true;
+            TestSupport.Get<TextBox>(form, "projectsPathTextBox").Text = "/x";
+            TestSupport.Get<TextBox>(form, "sharedPathTextBox").Text = "/y";
+            TestSupport.Get<TextBox>(form, "toolPathTextBox").Text = "/z";
+            TestSupport.Get<CheckBox>(form, "toolOptionCheckBox").Checked = true;
+            TestSupport.Get<CheckBox>(form, "firstOptionCheckBox").Checked = true;
+            TestSupport.Get<CheckBox>(form, "secondOptionCheckBox").Checked = false;
+            TestSupport.Get<Button>(form, "okButton").PerformClick();
+        }
+        Assert.True(AppSettings2.GetUseCustomProjectsPath());
+        Assert.Equal("/x", AppSettings2.GetCustomProjectsPath());
+        Assert.Equal("/y", AppSettings2.GetSharedPath());
+        Assert.Equal("/z", AppSettings2.GetToolPath());
+        Assert.True(AppSettings2.GetToolOptionEnabled());
+        Assert.False(AppSettings2.GetFirstOptionDisabled());
+        Assert.False(AppSettings2.IsRegistryEnabled());
+        AppSettings2.SetSecondOptionEnabled(true);
+    }
+}
