@@ -103,6 +103,5 @@ public class StartScreenTests
         Assert.True(AppSettings2.GetToolOptionEnabled());
         Assert.False(AppSettings2.GetFirstOptionDisabled());
         Assert.False(AppSettings2.IsRegistryEnabled());
-        AppSettings2.SetSecondOptionEnabled(true);
     }
 }
