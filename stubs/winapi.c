@@ -82,6 +82,7 @@ static int entry(const char *line, char *key, char *value)
 static int find_section(ini_t *ini, const char *section)
 {
     char name[32768];
+    if (!section) return -1;
     for (int i = 0; i < ini->count; i++)
         if (header(ini->lines[i], name) && strcasecmp(name, section) == 0) return i;
     return -1;
@@ -99,6 +100,7 @@ static int find_key(ini_t *ini, int start, const char *key)
 {
     char name[32768];
     int end = section_end(ini, start);
+    if (!key) return -1;
     for (int i = start + 1; i < end; i++)
         if (entry(ini->lines[i], name, NULL) && strcasecmp(name, key) == 0) return i;
     return -1;
