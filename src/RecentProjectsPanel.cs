@@ -79,7 +79,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 	{
 		// Paths under 55 characters are shown unchanged.
 		if (text.Length < 55) return text;
-		int lastIndexOfSlash = text.LastIndexOf(@"\");
+		int lastIndexOfSlash = text.LastIndexOf(Path.DirectorySeparatorChar);
 		// When the last segment alone is over 50 characters, only the marker and that segment are
 		// kept.
 		if (lastIndexOfSlash != -1 && (text.Length - lastIndexOfSlash) > 50)

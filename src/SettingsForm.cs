@@ -327,6 +327,7 @@ public sealed class SettingsForm : Form
         toolPathTextBox.Size = new Size(354, 20);
         toolPathTextBox.TabIndex = 13;
         toolTip.SetToolTip(toolPathTextBox, StringTable.GetString(-713621139));
+        toolPathTextBox.KeyUp += new KeyEventHandler(OnToolPathKeyUp);
 
         toolOptionCheckBox.AutoSize = true;
         toolOptionCheckBox.Location = new Point(6, 57);

@@ -42,6 +42,18 @@ public class StartScreenTests
     }
 
     [Fact]
+    public void LongPathsAreShortenedKeepingTheLastPart()
+    {
+        string dir = Path.Combine(TestSupport.NewFolder(), new string('a', 40), "App");
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(ProjectBuilder.GetProjectFilePath(dir), TestSupport.Settings);
+        panel.OpenPath(dir);
+        panel.RefreshFileList();
+
+        Assert.Equal(dir.Substring(0, 51) + "-713615375/App", TestSupport.Get<LinkLabel>(panel, "lnkReserved1").Text);
+    }
+
+    [Fact]
     public void LastFolderListsOnlyProjects()
     {
         string parent = TestSupport.NewFolder();
