@@ -141,7 +141,7 @@ internal sealed partial class RegistryFileParser
         {
             foreach (RegistryValue regValue in key.RegEntries)
             {
-                writer.Write(regValue.ToRegLine());
+                writer.WriteLine(regValue.ToRegLine());
             }
         }
         writer.WriteLine();

@@ -52,7 +52,7 @@ internal sealed partial class RegistryFileParser
 
     private void LoadFile(string name)
     {
-        Regex regex = new Regex(@"\[(?<operation>.*)\:\ (?<file>.*)\]\ ((?<createaccess>.*)\ (w(.*)\_access)?)");
+        Regex regex = new Regex(@"\[(?<operation>.*)\:\ (?<file>.*)\]\ ((?<createaccess>.*)\ (w(.*)_access)?)");
         using (FileStream stream = new FileStream(name, FileMode.Open, FileAccess.Read, FileShare.Read))
         {
             // The lower-cased log file name is passed on as the location of the parsed items.
@@ -126,10 +126,10 @@ internal sealed partial class RegistryFileParser
         if (String.IsNullOrEmpty(value))
             return;
 
-        // Walks backwards so that removals don't shift the indices still to visit. The prefix
-        // match ignores case.
+        // Walks backwards so that removals don't shift the indices still to visit. The key itself
+        // and the keys beneath it match, ignoring case.
         for (int x = (items.Count - 1); x >= 0; x--)
-            if (items.Keys[x].StartsWith(value, true, new System.Globalization.CultureInfo("en-US")))
+            if ((items.Keys[x] + @"\").StartsWith(value + @"\", true, new System.Globalization.CultureInfo("en-US")))
                 items.RemoveAt(x);
         // Marks the parser changed even when nothing matched.
         dirty = true;

@@ -377,6 +377,7 @@ partial class RegistryTreeEditor
 		this.removeValueMenuItem.Name = "cmRemoveRegistryValues";
 		this.removeValueMenuItem.Size = new System.Drawing.Size(107, 22);
 		this.removeValueMenuItem.Text = "Remove";
+		this.removeValueMenuItem.Click += new System.EventHandler(this.OnRemoveClicked);
 		// 
 		// stateImageList
 		// 

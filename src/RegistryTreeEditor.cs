@@ -36,6 +36,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 	{
 		// Remove all existing nodes
 		treeView.Nodes.Clear();
+		ShowKey(null);
 		// With no nodes left, nothing can be removed, so the remove button is disabled.
 		SetSelectionState(SelectionState.None);
 		

@@ -57,23 +57,27 @@ public class RegistryEditorTests : IDisposable
         AddKey("Software");
         Assert.Equal("Software", tree.SelectedNode.Text);
         Assert.Equal("HKEY_CURRENT_USER", tree.SelectedNode.Parent.Text);
-        using (new DialogAnswerer("Path", "Count"))
+        using (new DialogAnswerer("Path", "Count", "Blob", "List", "Expand"))
         {
             Click("addValueKind3MenuItem");
             Click("addValueKind1MenuItem");
+            Click("addValueKind0MenuItem");
+            Click("addValueKind4MenuItem");
+            Click("addValueKind5MenuItem");
         }
         Click("fullButton");
 
         IScanItem key = Key("HKEY_CURRENT_USER\\Software");
         Assert.Equal(IsolationModesExt.Full, key.GetIsolationMode());
-        Assert.Equal(new[] { "REG_SZ", "REG_DWORD" }, key.RegEntries.Select(v => v.Type));
+        Assert.Equal(new[] { "REG_SZ", "REG_DWORD", "REG_BINARY", "REG_MULTI_SZ", "REG_EXPAND_SZ" }, key.RegEntries.Select(v => v.Type));
         Assert.True(project.HasChanges());
         Assert.True(project.Build());
 
         string mapping = File.ReadAllText(Path.Combine(project.GetFullPath(), "hkey_current_user_Mapping_File.rmp"), Encoding.Unicode);
         Assert.Contains("REGKEY:HKEY_CURRENT_USER:HKEY_CURRENT_USER\\Software\r\n", mapping);
-        Assert.Contains("\"Path\"=REG_SZ::New value", mapping);
-        Assert.Contains("\"Count\"=REG_DWORD:#00#00#00#00", mapping);
+        string[] lines = mapping.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+        Assert.Contains("\"Path\"=REG_SZ::New value", lines);
+        Assert.Contains("\"Count\"=REG_DWORD:#00#00#00#00", lines);
         Assert.False(project.HasChanges());
 
         tree.SelectedNode = tree.SelectedNode.Parent;
@@ -84,6 +88,18 @@ public class RegistryEditorTests : IDisposable
         }
         Assert.Empty(project.GetShortcuts());
         Assert.Empty(tree.Nodes[0].Nodes);
+    }
+
+    [Fact]
+    public void RemovingAKeyKeepsNeighboursThatShareItsStart()
+    {
+        AddKey("HKEY_USERS");
+        AddKey("Software");
+        tree.SelectedNode = tree.SelectedNode.Parent;
+        AddKey("Soft");
+        using (new DialogAnswerer())
+            Click("removeButton");
+        Assert.Equal(new[] { "HKEY_USERS", "HKEY_USERS\\Software" }, project.GetShortcuts().Select(k => k.CompletePath()));
     }
 
     [Fact]

@@ -193,11 +193,11 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
                 case RegistryType.String:
                     return new RegistryValueString(name, nameIsMacro, "New value", false);
                 case RegistryType.Binary:
-                    return new RegistryValueString(name, nameIsMacro, string.Empty, false);
+                    return new RegistryValueBinary(name, nameIsMacro, string.Empty);
                 case RegistryType.StringMulti:
-                    return new RegistryValueString(name, nameIsMacro, "New value#00", false);
+                    return new RegistryValueStringMulti(name, nameIsMacro, "New value#00", false);
                 case RegistryType.StringExpandable:
-                    return new RegistryValueString(name, nameIsMacro, "New value", false);
+                    return new RegistryValueStringExpandable(name, nameIsMacro, "New value", false);
                 case RegistryType.DWord:
                     return new RegistryValueDWord(name, nameIsMacro, "#00#00#00#00");
                 case RegistryType.QWord:
