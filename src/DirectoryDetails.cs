@@ -60,6 +60,11 @@ public sealed class DirectoryDetails
         return false;
     }
 
+    public bool IsRemoved()
+    {
+        return removed;
+    }
+
     public bool IsDirty()
     {
         bool dirty = removed;

@@ -17,8 +17,10 @@ public sealed partial class ProjectBuilder
             details.SaveToFile();
 
             //remove old files from all lists
-            foreach (DirectoryDetails directory in GetDirectories())
+            foreach (DirectoryDetails directory in GetDirectories().ToArray())
             {
+                if (directory.IsRemoved())
+                    GetDirectories().Remove(directory);
                 directory.removeUnneededFiles();
             }
 

@@ -91,7 +91,7 @@ public sealed partial class ProcessRunnerForm : Form
 
             StringBuilder sb = new StringBuilder();
             strLine = proc.StandardOutput.ReadLine();
-            while (!string.IsNullOrEmpty(strLine))
+            while (strLine != null)
             {
                 sb.Append(strLine + "\r\n");
                 strLine = proc.StandardOutput.ReadLine();

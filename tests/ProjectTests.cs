@@ -52,6 +52,8 @@ public class ProjectTests
         Assert.True(Directory.Exists(trashed));
         Directory.Delete(trashed);
         Assert.True(Directory.Exists(Path.Combine(dir, TestSupport.KeptFolder)));
+        Assert.True(project.WriteReport());
+        Assert.DoesNotContain(keptName, File.ReadAllText(Directory.GetFiles(Path.Combine(dir, "_BuildLogs")).Single()));
     }
 
     [Fact]
