@@ -79,7 +79,9 @@ public sealed partial class RecentProjectsPanel : UserControl
 	{
 		// Paths under 55 characters are shown unchanged.
 		if (text.Length < 55) return text;
-		int lastIndexOfSlash = text.LastIndexOf(Path.DirectorySeparatorChar);
+		int lastIndexOfSlash = text.LastIndexOfAny(new char[] { '\\', '/' });
+		// A text with no separator at all is shown unchanged.
+		if (lastIndexOfSlash == -1) return text;
 		// When the last segment alone is over 50 characters, only the marker and that segment are
 		// kept.
 		if (lastIndexOfSlash != -1 && (text.Length - lastIndexOfSlash) > 50)

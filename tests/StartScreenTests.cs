@@ -51,6 +51,16 @@ public class StartScreenTests
         panel.RefreshFileList();
 
         Assert.Equal(dir.Substring(0, 51) + "-713615375/App", TestSupport.Get<LinkLabel>(panel, "lnkReserved1").Text);
+
+        // A typed path with the other separator, and a text with none.
+        AppSettings2.SetUseCustomProjectsPath(true);
+        string typed = "C:\\" + new string('b', 50) + "\\Projects";
+        AppSettings2.SetCustomProjectsPath(typed);
+        panel.RefreshFileList();
+        Assert.Equal(typed.Substring(0, 46) + "-713615375\\Projects", TestSupport.Get<Label>(panel, "lblLastFolder").Text);
+        AppSettings2.SetCustomProjectsPath(new string('c', 60));
+        panel.RefreshFileList();
+        Assert.Equal(new string('c', 60), TestSupport.Get<Label>(panel, "lblLastFolder").Text);
     }
 
     [Fact]
