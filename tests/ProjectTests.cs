@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Peltaro.Deliverables.ThinAppHelper.DataContainer;
 using Xunit;
 
@@ -135,6 +136,19 @@ public class ProjectTests
     public void FolderWithoutSettingsFileIsRefused()
     {
         Assert.Throws<Exception>(() => new ProjectBuilder(TestSupport.NewFolder()));
+    }
+
+    [Fact]
+    public void DuplicateSectionsStopOnlyWhenTheUserSaysStop()
+    {
+        string dir = TestSupport.CreateProject(TestSupport.Settings + "\r\n[Main.exe]\r\nSource=other.exe\r\n");
+        using (DialogAnswerer answerer = new DialogAnswerer { Answer = DialogResult.No })
+        {
+            Assert.Equal("%ProgramFilesDir%\\Demo\\Main.exe", new ProjectBuilder(dir).GetExecutables()["Main.exe"].Source);
+            answerer.Answer = DialogResult.Yes;
+            Assert.Throws<Exception>(() => new ProjectBuilder(dir));
+            Assert.Equal(2, answerer.MessageBoxes);
+        }
     }
 
     [Fact]

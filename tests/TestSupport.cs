@@ -72,7 +72,7 @@ internal static class TestSupport
 
 /// <summary>
 /// Answers the modal windows a test opens: each name prompt with the next name (Cancel when none is
-/// left), each message box with OK.
+/// left), each message box with Answer (OK unless set).
 /// </summary>
 internal sealed class DialogAnswerer : IDisposable
 {
@@ -80,6 +80,7 @@ internal sealed class DialogAnswerer : IDisposable
     private readonly Timer timer = new Timer();
 
     public int MessageBoxes;
+    public DialogResult Answer = DialogResult.OK;
 
     public DialogAnswerer(params string[] names)
     {
@@ -109,6 +110,8 @@ internal sealed class DialogAnswerer : IDisposable
             else
             {
                 MessageBoxes++;
+                form.DialogResult = Answer;
+                continue;
             }
             form.DialogResult = DialogResult.OK;
         }

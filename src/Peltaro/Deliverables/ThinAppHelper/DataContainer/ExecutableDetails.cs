@@ -309,16 +309,16 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
                     msg += string.Format("- {0}\n", foundSections[i]);
                 }
 
-                if (foundSections.Count >= 10)
+                if (foundSections.Count > 10)
                 {
                     msg += string.Format("... and {0} more...", foundSections.Count - 10);
                 }
 
                 msg += "\nStop merging this project and fix the ThinApps built? (Answer no to continue!)\n";
-                // Answering No throws, with the same message text. Answering Yes returns the
-                // dictionary, in which each duplicate section is represented by its first
-                // occurrence.
-                if (MessageBox.Show(msg, "Alert", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
+                // Answering Yes (stop) throws, with the same message text. Answering No (continue)
+                // returns the dictionary, in which each duplicate section is represented by its
+                // first occurrence.
+                if (MessageBox.Show(msg, "Alert", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
                     throw new Exception(msg);
                 }
