@@ -10,8 +10,9 @@ internal sealed class ZipArchiver
         ArrayList files = GenerateFileList(sourcePath);
         // Trims the parent path and its separator so entry names start at the source folder. For
         // example, with source C:\p\App the parent "C:\p" is 4 characters, so 5 are trimmed and
-        // C:\p\App\a.txt becomes App\a.txt.
-        int TrimLength = (Directory.GetParent(sourcePath).ToString()).Length + 1;
+        // C:\p\App\a.txt becomes App\a.txt. A drive root such as "C:\" already ends in its
+        // separator, which is not counted twice.
+        int TrimLength = (Directory.GetParent(sourcePath).ToString()).TrimEnd(Path.DirectorySeparatorChar).Length + 1;
         // find number of chars to remove     
         // from orginal file path
 

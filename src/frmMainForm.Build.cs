@@ -98,9 +98,11 @@ public sealed partial class ProcessRunnerForm : Form
             }
 
             WriteOutputLine(sb.ToString());
-            WriteOutputLine(instance.cancelRequested ? "***BUILD FAILED***" :
+            // The script's exit code is read only when it was not cancelled, since a killed
+            // process may not have finished yet.
+            WriteOutputLine(instance.cancelRequested || proc.ExitCode != 0 ? "***BUILD FAILED***" :
                                                        "***BUILD SUCCEEDED***");
-            return !instance.cancelRequested;
+            return !instance.cancelRequested && proc.ExitCode == 0;
 
         }
         catch (Exception ex)

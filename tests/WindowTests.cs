@@ -28,10 +28,8 @@ public class WindowTests
         Assert.Equal("Capture Failed", RunBuildWorker(project));
     }
 
-    [Fact]
-    public void BuildRunsTheScriptAndStreamsItsOutput()
+    private static List<string> RunBuild(string dir)
     {
-        string dir = TestSupport.CreateProject();
         List<string> lines = new List<string>();
         ProcessRunnerForm.StatusHandler listener = lines.Add;
         ProcessRunnerForm.AddGlobalStatusListener(listener);
@@ -43,6 +41,14 @@ public class WindowTests
         {
             ProcessRunnerForm.RemoveGlobalStatusListener(listener);
         }
+        return lines;
+    }
+
+    [Fact]
+    public void BuildRunsTheScriptAndStreamsItsOutput()
+    {
+        string dir = TestSupport.CreateProject();
+        List<string> lines = RunBuild(dir);
 
         // Lines read after the script has ended arrive joined in one text.
         string output = string.Join("\r\n", lines);
@@ -51,6 +57,11 @@ public class WindowTests
         Assert.Equal("***BUILD SUCCEEDED***", lines.Last());
         ProcessRunnerForm form = TestSupport.Get<ProcessRunnerForm>(typeof(ProcessRunnerForm), "instance");
         Assert.Equal("PASS", TestSupport.Get<Label>(form, "titleLabel").Text);
+
+        // The script fails for a project folder that is gone.
+        Directory.Delete(dir, true);
+        Assert.Equal("***BUILD FAILED***", RunBuild(dir).Last());
+        Assert.Equal("FAIL", TestSupport.Get<Label>(form, "titleLabel").Text);
     }
 
     [Fact]
@@ -72,6 +83,21 @@ public class WindowTests
                 zip.Entries.Select(e => e.FullName).OrderBy(n => n, StringComparer.Ordinal));
             using (StreamReader reader = new StreamReader(zip.GetEntry(name + "/-713592430").Open()))
                 Assert.Equal(TestSupport.Settings, reader.ReadToEnd());
+        }
+
+        // A folder directly under the root keeps its whole name.
+        string top = Path.Combine(Path.GetPathRoot(dir), name);
+        Directory.CreateDirectory(top);
+        File.WriteAllText(Path.Combine(top, "a.txt"), "a");
+        try
+        {
+            ZipArchiver.WriteArchive(top, Path.Combine(backups, "top.zip"));
+            using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(backups, "top.zip")))
+                Assert.Equal(name + "/a.txt", zip.Entries.Single().FullName);
+        }
+        finally
+        {
+            Directory.Delete(top, true);
         }
     }
 }
