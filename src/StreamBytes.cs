@@ -21,10 +21,17 @@ public sealed class StreamBytes
 		// Reading always starts from the beginning whatever the current position, so the stream
 		// must be seekable.
 		inputStream.Position = 0L;
-		int num = inputStream.Read(array, 0, (int)length);
+		// A read may return fewer bytes than asked, so reading goes on until the array is full or
+		// the stream ends; a stream that ends early gives null.
+		int num = 0;
+		int read;
+		while (num < length && (read = inputStream.Read(array, num, (int)length - num)) > 0)
+		{
+			num += read;
+		}
 		if ((long)num != length)
 		{
-			return array;
+			return null;
 		}
 		return array;
 	}

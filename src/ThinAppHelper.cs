@@ -536,7 +536,7 @@ public sealed class ProgressIndicator : Control
     }
 
     private void drawLines(Graphics g, PointF pnt1, PointF pnt2, Color newForeColor, int penWidth) {
-        using (var pen = new Pen(new SolidBrush(newForeColor), penWidth)) {
+        using (var pen = new Pen(newForeColor, penWidth)) {
             pen.StartCap = System.Drawing.Drawing2D.LineCap.Round;
             pen.EndCap = System.Drawing.Drawing2D.LineCap.Round;
             g.DrawLine(pen, pnt1, pnt2);
@@ -1147,7 +1147,7 @@ public sealed class ArchiveEntry : ICloneable
             int unixFlags = reader.akr();
             if ((unixFlags & 1) != 0 && length >= 5) {
                 int seconds = reader.akp();
-                LastModified = (new DateTime(1970, 1, 1, 0, 0, 0).ToUniversalTime() + new TimeSpan(0, 0, 0, seconds, 0)).ToLocalTime();
+                LastModified = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, seconds, 0)).ToLocalTime();
             }
         }
     }
@@ -1360,7 +1360,7 @@ public sealed class RijndaelHelper
         System.Security.Cryptography.CryptoStream cryptoStream = null;
         try {
             input = new System.IO.FileStream( sourceFile, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-            output = new System.IO.FileStream( targetFile, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+            output = new System.IO.FileStream( targetFile, System.IO.FileMode.Create, System.IO.FileAccess.Write);
             System.Security.Cryptography.PasswordDeriveBytes pde = getkey( passphrase );
             System.Security.Cryptography.Rijndael algorithm = System.Security.Cryptography.Rijndael.Create();
             algorithm.Key = pde.GetBytes( 32 );
@@ -1393,7 +1393,7 @@ public sealed class RijndaelHelper
         System.Security.Cryptography.CryptoStream cryptoStream = null;
         try {
             input = new System.IO.FileStream( sourceFile, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read );
-            output = new System.IO.FileStream( targetFile, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+            output = new System.IO.FileStream( targetFile, System.IO.FileMode.Create, System.IO.FileAccess.Write);
             System.Security.Cryptography.PasswordDeriveBytes pde = getkey(passphrase);
             System.Security.Cryptography.Rijndael algorithm = System.Security.Cryptography.Rijndael.Create();
             algorithm.Key = pde.GetBytes( 32 );

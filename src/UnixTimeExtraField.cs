@@ -13,11 +13,11 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 	/// </summary>
 	private UnixTimeExtraField.TimestampFlags flags;
 
-	private DateTime modifiedTime = new DateTime(1970, 1, 1, 0, 0, 0);
+	private DateTime modifiedTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
-	private DateTime accessedTime = new DateTime(1970, 1, 1, 0, 0, 0);
+	private DateTime accessedTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
-	private DateTime createdTime = new DateTime(1970, 1, 1, 0, 0, 0);
+	private DateTime createdTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
 	/// <summary>
 	/// 0x5455, the extended timestamp field.
@@ -39,22 +39,22 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 				// Flags read here replace any set earlier. Times absent from the block keep their
 				// old values but are dropped from GetData.
 				this.flags = (UnixTimeExtraField.TimestampFlags)((byte)efileBinaryReader.ReadByte());
-				// The length check covers only the modified time; 5 bytes hold the flag byte and
-				// one time.
+				// Each time is read only when its 4 bytes are there: a central directory block
+				// holds the flag byte and the modified time alone, whatever the flags say.
 				if ((int)((byte)((byte)this.flags & 1)) != 0 && length >= 5)
 				{
 					int num = efileBinaryReader.ReadInt();
-					this.modifiedTime = (new DateTime(1970, 1, 1, 0, 0, 0).ToUniversalTime() + new TimeSpan(0, 0, 0, num, 0)).ToLocalTime();
+					this.modifiedTime = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, num, 0)).ToLocalTime();
 				}
-				if ((int)((byte)((byte)this.flags & 2)) != 0)
+				if ((int)((byte)((byte)this.flags & 2)) != 0 && memoryStream.Position + 4 <= length)
 				{
 					int num2 = efileBinaryReader.ReadInt();
-					this.accessedTime = (new DateTime(1970, 1, 1, 0, 0, 0).ToUniversalTime() + new TimeSpan(0, 0, 0, num2, 0)).ToLocalTime();
+					this.accessedTime = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, num2, 0)).ToLocalTime();
 				}
-				if ((int)((byte)((byte)this.flags & 4)) != 0)
+				if ((int)((byte)((byte)this.flags & 4)) != 0 && memoryStream.Position + 4 <= length)
 				{
 					int num3 = efileBinaryReader.ReadInt();
-					this.createdTime = (new DateTime(1970, 1, 1, 0, 0, 0).ToUniversalTime() + new TimeSpan(0, 0, 0, num3, 0)).ToLocalTime();
+					this.createdTime = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, num3, 0)).ToLocalTime();
 				}
 			}
 		}
@@ -75,7 +75,7 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 				if ((int)((byte)((byte)this.flags & 1)) != 0)
 				{
 					DateTime dateTime = this.modifiedTime.ToUniversalTime();
-					DateTime t = new DateTime(1970, 1, 1, 0, 0, 0);
+					DateTime t = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 					TimeSpan timeSpan = dateTime - t.ToUniversalTime();
 					// Fractional seconds are truncated by the int cast.
 					int value = (int)timeSpan.TotalSeconds;
@@ -84,7 +84,7 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 				if ((int)((byte)((byte)this.flags & 2)) != 0)
 				{
 					DateTime dateTime2 = this.accessedTime.ToUniversalTime();
-					DateTime t2 = new DateTime(1970, 1, 1, 0, 0, 0);
+					DateTime t2 = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 					TimeSpan timeSpan2 = dateTime2 - t2.ToUniversalTime();
 					int value2 = (int)timeSpan2.TotalSeconds;
 					efileBinaryWriter.WriteInt(value2);
@@ -92,7 +92,7 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 				if ((int)((byte)((byte)this.flags & 4)) != 0)
 				{
 					DateTime dateTime3 = this.createdTime.ToUniversalTime();
-					DateTime t3 = new DateTime(1970, 1, 1, 0, 0, 0);
+					DateTime t3 = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 					TimeSpan timeSpan3 = dateTime3 - t3.ToUniversalTime();
 					int value3 = (int)timeSpan3.TotalSeconds;
 					efileBinaryWriter.WriteInt(value3);

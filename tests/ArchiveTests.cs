@@ -75,6 +75,9 @@ public class ArchiveTests
         Assert.Equal(Time, unixCopy.GetModifiedTime());
         Assert.Equal(Time.AddHours(2), unixCopy.GetCreatedTime());
         Assert.Throws<ArgumentOutOfRangeException>(() => unix.SetAccessedTime(new DateTime(2040, 1, 1)));
+        // A central directory block holds the modified time alone, whatever its flags say.
+        unixCopy.WriteBlock(data.Take(5).ToArray(), 0, 5);
+        Assert.Equal(Time, unixCopy.GetModifiedTime());
 
         byte[] raw = { 1, 2, 3, 4 };
         UnknownExtraField unknown = new UnknownExtraField(99);
@@ -111,6 +114,33 @@ public class ArchiveTests
     }
 
     [Fact]
+    public void UnixTimesCountFromUtcInAnyZone()
+    {
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Europe/Berlin");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            byte[] block = new byte[] { 1 }.Concat(BitConverter.GetBytes((int)(Time - new DateTime(1970, 1, 1)).TotalSeconds)).ToArray();
+            UnixTimeExtraField unix = new UnixTimeExtraField();
+            unix.WriteBlock(block, 0, block.Length);
+            Assert.Equal(Time.AddHours(1), unix.GetModifiedTime());
+            unix.SetModifiedTime(DateTime.SpecifyKind(Time, DateTimeKind.Utc));
+            Assert.Equal(block, unix.GetData());
+
+            ArchiveEntry entry = new ArchiveEntry("a.txt");
+            entry.ExtraData = Block(21589, block);
+            entry.ParseExtraData(true);
+            Assert.Equal(Time.AddHours(1), entry.LastModified);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
+
+    [Fact]
     public void StreamCopiesCloseOnlyTheStreamTheirCommentsName()
     {
         byte[] data = Enumerable.Range(0, 10).Select(i => (byte)i).ToArray();
@@ -141,6 +171,9 @@ public class ArchiveTests
 
         string dir = TestSupport.NewFolder();
         File.WriteAllText(Path.Combine(dir, "plain"), "file text");
+        // Targets longer than what is written to them are replaced whole.
+        File.WriteAllText(Path.Combine(dir, "crypt"), new string('x', 100));
+        File.WriteAllText(Path.Combine(dir, "back"), new string('x', 100));
         RijndaelHelper.EncryptFile(Path.Combine(dir, "plain"), Path.Combine(dir, "crypt"), "pass");
         RijndaelHelper.DecryptFile(Path.Combine(dir, "crypt"), Path.Combine(dir, "back"), "pass");
         Assert.Equal("file text", File.ReadAllText(Path.Combine(dir, "back")));
@@ -163,6 +196,20 @@ public class ArchiveTests
         Assert.Equal("abc", StreamBytes.ReadStreamAsString(stream));
         Assert.Equal("YWJj", StreamBytes.ReadStreamAsBase64(stream));
         Assert.Null(StreamBytes.ReadStreamBytes(null));
+        Assert.Equal("abc", StreamBytes.ReadStreamAsString(new TricklingStream(Encoding.ASCII.GetBytes("abc"))));
+    }
+
+    /// <summary>
+    /// Gives at most one byte a read, as buffered and decompressing streams may.
+    /// </summary>
+    private sealed class TricklingStream : MemoryStream
+    {
+        public TricklingStream(byte[] data) : base(data) { }
+
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            return base.Read(buffer, offset, Math.Min(count, 1));
+        }
     }
 
     [Fact]
