@@ -67,9 +67,11 @@ public sealed partial class CrashReporter
             {
                 EventLog.CreateEventSource(StringTable.GetString(-713618293), StringTable.GetString(-713617631));
             }
-            EventLog eventLog = new EventLog();
-            eventLog.Source = StringTable.GetString(-713618293);
-            eventLog.WriteEntry(prefix + exception.Message + StringTable.GetString(-713617709) + exception.StackTrace, EventLogEntryType.Error);
+            using (EventLog eventLog = new EventLog())
+            {
+                eventLog.Source = StringTable.GetString(-713618293);
+                eventLog.WriteEntry(prefix + exception.Message + StringTable.GetString(-713617709) + exception.StackTrace, EventLogEntryType.Error);
+            }
         }
         catch (Exception logError)
         {

@@ -155,13 +155,13 @@ internal sealed partial class RegistryFileParser
         if (key == null)
             return;
 
-        if (items.ContainsKey(key.CompletePath()))
+        if (items.ContainsKey(key.CompletePath().ToLower()))
         {
             Trace.TraceInformation("Entry already exists!");
             return;
         }
 
-        items.Add(key.CompletePath(), key);
+        items.Add(key.CompletePath().ToLower(), key);
 
         dirty = true;
     }

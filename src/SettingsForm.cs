@@ -72,8 +72,10 @@ public sealed class SettingsForm : Form
 
     public static void ShowSettings()
     {
-        SettingsForm form = new SettingsForm();
-        form.ShowDialog();
+        using (SettingsForm form = new SettingsForm())
+        {
+            form.ShowDialog();
+        }
     }
 
     /// <summary>
