@@ -100,9 +100,10 @@ public sealed partial class ProcessRunnerForm : Form
             WriteOutputLine(sb.ToString());
             // The script's exit code is read only when it was not cancelled, since a killed
             // process may not have finished yet.
-            WriteOutputLine(instance.cancelRequested || proc.ExitCode != 0 ? "***BUILD FAILED***" :
-                                                       "***BUILD SUCCEEDED***");
-            return !instance.cancelRequested && proc.ExitCode == 0;
+            bool failed = instance.cancelRequested || proc.ExitCode != 0;
+            WriteOutputLine(failed ? "***BUILD FAILED***" :
+                                     "***BUILD SUCCEEDED***");
+            return !failed;
 
         }
         catch (Exception ex)
