@@ -84,7 +84,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 		if (lastIndexOfSlash == -1) return text;
 		// When the last segment alone is over 50 characters, only the marker and that segment are
 		// kept.
-		if (lastIndexOfSlash != -1 && (text.Length - lastIndexOfSlash) > 50)
+		if ((text.Length - lastIndexOfSlash) > 50)
 			return StringTable.Get(-713615375) + text.Substring(lastIndexOfSlash);
 		// Otherwise the start is cut so the result stays near 55 characters. For example, with
 		// length 70 and the last slash at 40, the tail is 30 characters, so the first 25 are kept,
