@@ -26,7 +26,7 @@ public sealed class MainForm : Form
         InitializeComponent();
         outputHandler = new ProcessRunnerForm.StatusHandler(OnOutputLine);
         ProcessRunnerForm.AddGlobalStatusListener(outputHandler);
-        AppSettings2.AddStartHandler(new AppSettings2.AppStartHandler(ShowProject));
+        AppSettings.AddStartHandler(new AppSettings.AppStartHandler(ShowProject));
         recentProjectsPanel.AddChangedHandler(new EventHandler(OnSettingsClick));
         recentProjectsPanel.RefreshAll();
     }
@@ -66,7 +66,7 @@ public sealed class MainForm : Form
 
     private void OnSaveClick(object sender, EventArgs e)
     {
-        ProjectBuilder project = AppSettings2.GetCurrentProject();
+        ProjectBuilder project = AppSettings.GetCurrentProject();
         if (project != null && BuildForm.ShowProgress(project))
         {
             project.WriteReport();
@@ -75,7 +75,7 @@ public sealed class MainForm : Form
 
     private void OnBuildClick(object sender, EventArgs e)
     {
-        ProjectBuilder project = AppSettings2.GetCurrentProject();
+        ProjectBuilder project = AppSettings.GetCurrentProject();
         if (project != null)
         {
             ProcessRunnerForm.ShowSplash(project.GetFullPath());
@@ -110,7 +110,7 @@ public sealed class MainForm : Form
 
     private void OnRemoveFolderClick(object sender, EventArgs e)
     {
-        ProjectBuilder project = AppSettings2.GetCurrentProject();
+        ProjectBuilder project = AppSettings.GetCurrentProject();
         DirectoryDetails directory = foldersList.SelectedItem as DirectoryDetails;
         if (project != null && directory != null)
         {
@@ -121,7 +121,7 @@ public sealed class MainForm : Form
 
     private void OnMainFormClosing(object sender, FormClosingEventArgs e)
     {
-        ProjectBuilder project = AppSettings2.GetCurrentProject();
+        ProjectBuilder project = AppSettings.GetCurrentProject();
         if (project == null || !project.HasChanges())
         {
             return;

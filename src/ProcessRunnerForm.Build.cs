@@ -40,7 +40,7 @@ public sealed partial class ProcessRunnerForm : Form
     private static bool RunProcess(string workingDir,
                                    string buildScriptPath)
     {
-        string scriptFile = Path.Combine(AppSettings2.GetApplicationDirectory(), "createpackageandbuild.bat");
+        string scriptFile = Path.Combine(AppSettings.GetApplicationDirectory(), "createpackageandbuild.bat");
         if (!File.Exists(scriptFile))
             Trace.TraceInformation("\"createpackageandbuild.bat\" not found!");
 
@@ -57,7 +57,7 @@ public sealed partial class ProcessRunnerForm : Form
             ProcessStartInfo psi = new ProcessStartInfo(scriptFile);
 
 
-            psi.WorkingDirectory = AppSettings2.GetApplicationDirectory();
+            psi.WorkingDirectory = AppSettings.GetApplicationDirectory();
 
             if (string.IsNullOrEmpty(buildScriptPath))
                 psi.Arguments = string.Format(@"""{0}""", workingDir);

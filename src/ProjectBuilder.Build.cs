@@ -24,7 +24,7 @@ public sealed partial class ProjectBuilder
                 directory.removeUnneededFiles();
             }
 
-            if (AppSettings2.IsRegistryEnabled() && shortcutRegistry != null)
+            if (AppSettings.IsRegistryEnabled() && shortcutRegistry != null)
                 shortcutRegistry.SaveChanges(fullPath);
             #endregion
 

@@ -35,7 +35,7 @@ public sealed partial class ProjectBuilder
 
         // The shortcut registry exists only when parsing is enabled at construction time;
         // otherwise shortcut methods do nothing or return null.
-        if (AppSettings2.IsRegistryEnabled())
+        if (AppSettings.IsRegistryEnabled())
         {
             shortcutRegistry = new RegistryFileParser(path);
         }
@@ -125,7 +125,7 @@ public sealed partial class ProjectBuilder
             changed |= directory.IsDirty();
         }
 
-        if (AppSettings2.IsRegistryEnabled() && shortcutRegistry != null)
+        if (AppSettings.IsRegistryEnabled() && shortcutRegistry != null)
         {
             changed |= shortcutRegistry.HasChanges();
         }

@@ -51,8 +51,8 @@ public sealed partial class RecentProjectsPanel : UserControl
 	public void RefreshAll()
 	{
 		// Each call registers another pair of handlers, so call this once per panel.
-		AppSettings2.AddStartHandler(new AppSettings2.AppStartHandler(UpdateCurrentFolder));
-		AppSettings2.AddStateHandler(new AppSettings2.AppStateHandler(UpdateMruUI));
+		AppSettings.AddStartHandler(new AppSettings.AppStartHandler(UpdateCurrentFolder));
+		AppSettings.AddStateHandler(new AppSettings.AppStateHandler(UpdateMruUI));
 		UpdateMruUI();
 		RefreshFileList();
 	}
@@ -99,7 +99,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 
 	public void OpenPath(string path)
 	{
-		if (AppSettings2.OpenProject(path))
+		if (AppSettings.OpenProject(path))
 		{
 			UpdateMruUI();
 		}
@@ -107,7 +107,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 
 	private void UpdateMruUI()
 	{
-		lblFolderName.Text = AppSettings2.GetCurrentProject() == null ? StringTable.Get(-713592794) : AppSettings2.GetCurrentProject().GetFileName();
+		lblFolderName.Text = AppSettings.GetCurrentProject() == null ? StringTable.Get(-713592794) : AppSettings.GetCurrentProject().GetFileName();
 		// Each link keeps its MruLocation in Tag, which the double-click handler reads back. Its
 		// text comes from ToString.
 		lnkReserved1.Tag = new MruLocation(Peltaro.Deliverables.ThinAppHelper.Properties.Settings.Default.MRULocation1);
@@ -130,11 +130,11 @@ public sealed partial class RecentProjectsPanel : UserControl
 	public void RefreshFileList()
 	{
 		// Show last
-		lblLastFolder.Text = ShortAssemblyName(AppSettings2.LastText());
-		ttMru.SetToolTip(lblLastFolder, AppSettings2.LastText() + StringTable.Get(-713591810));
+		lblLastFolder.Text = ShortAssemblyName(AppSettings.LastText());
+		ttMru.SetToolTip(lblLastFolder, AppSettings.LastText() + StringTable.Get(-713591810));
 
 		// Show files
-		string[] files = AppSettings2.GetMatchingDirectories(AppSettings2.LastText());
+		string[] files = AppSettings.GetMatchingDirectories(AppSettings.LastText());
 		// The list is hidden while it is refilled. The finally block shows it again even if
 		// filling throws.
 		lstExpansions.SuspendLayout();
@@ -203,7 +203,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 	{
 		if (lstExpansions.SelectedItem == null) return;
 		// Relies on LastText still naming the folder the list was filled from.
-		OpenPath(Path.Combine(AppSettings2.LastText(), lstExpansions.SelectedItem.ToString()));
+		OpenPath(Path.Combine(AppSettings.LastText(), lstExpansions.SelectedItem.ToString()));
 	}
 
 	private void btnReload_Click(object sender, EventArgs e)
@@ -218,12 +218,12 @@ public sealed partial class RecentProjectsPanel : UserControl
 
 	private void lstExpansions_Backup_Click(object sender, EventArgs e)
 	{
-		lstExpansions_Backup_Click(AppSettings2.GetCurrentProject(), AppSettings2.GetSharedPath());
+		lstExpansions_Backup_Click(AppSettings.GetCurrentProject(), AppSettings.GetSharedPath());
 	}
 
 	private void lstExpansions_OpenExplorer_Click(object sender, EventArgs e)
 	{
-		AppSettings2.OpenExplorer();
+		AppSettings.OpenExplorer();
 	}
 	#endregion
 
@@ -237,7 +237,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 		}
 		// Both the project folder and the backup folder must exist, or an error box is shown and
 		// nothing is written.
-		if (string.IsNullOrEmpty(AppSettings2.GetSharedPath()) || !Directory.Exists(AppSettings2.GetSharedPath()))
+		if (string.IsNullOrEmpty(AppSettings.GetSharedPath()) || !Directory.Exists(AppSettings.GetSharedPath()))
 		{
 			MessageBox.Show(StringTable.Get(-713591980), StringTable.Get(-713606527), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
@@ -245,6 +245,6 @@ public sealed partial class RecentProjectsPanel : UserControl
 		// Backup
 		DeployForm.BackupFolder(
 			link.GetFullPath(),
-			Path.Combine(AppSettings2.GetSharedPath(), link.GetFileName() + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".zip"));
+			Path.Combine(AppSettings.GetSharedPath(), link.GetFileName() + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".zip"));
 	}
 }

@@ -98,7 +98,7 @@ internal sealed partial class RegistryFileParser
     {
         // Only writes when log writing is enabled. Every stream opened for a section is closed
         // afterwards.
-        if (AppSettings2.IsRegistryEnabled())
+        if (AppSettings.IsRegistryEnabled())
         {
             Dictionary<string, StreamWriter> log = new Dictionary<string, StreamWriter>();
             foreach (IScanItem item in GetItems())

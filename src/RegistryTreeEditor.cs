@@ -196,7 +196,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 		}
 
 		// Nothing can be deleted without a project
-		if (AppSettings2.GetCurrentProject() == null)
+		if (AppSettings.GetCurrentProject() == null)
 		{
 			MessageBox.Show("No project is loaded", "ThinApp Helper", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
@@ -219,7 +219,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 		if(NodeToRemove.Tag is IScanItem)
 		{
 			// Remove from the project details too
-			AppSettings2.GetCurrentProject().RemoveShortcut(NodeToRemove.Tag as IScanItem);
+			AppSettings.GetCurrentProject().RemoveShortcut(NodeToRemove.Tag as IScanItem);
 
 			// Remove the node and fool the tree view in to not redrawing when we do this until we get
 			// chance to select the parent node first so it is correctly highlighted
@@ -244,7 +244,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 	private void AddKeyNode(string NodeName)
 	{
-		if ((AppSettings2.GetCurrentProject() == null) || (AppSettings2.GetCurrentProject().GetDetails() == null) || (AppSettings2.GetCurrentProject().GetShortcuts() == null))
+		if ((AppSettings.GetCurrentProject() == null) || (AppSettings.GetCurrentProject().GetDetails() == null) || (AppSettings.GetCurrentProject().GetShortcuts() == null))
 		{
 			return;
 		}
@@ -281,7 +281,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 		// a default state of inherited
 		IScanItem NewRegistryPath = new IScanItem(ParentPath, Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited);
 
-		AppSettings2.GetCurrentProject().AddShortcut(NewRegistryPath);
+		AppSettings.GetCurrentProject().AddShortcut(NewRegistryPath);
 		// The new path is added to the project before its node is made, and its default mode is
 		// Inherited.
 		NewRegistryPath.EnsureExists();
@@ -308,7 +308,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 	private void ApplyIsolationMode(Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt State)
 	{
-		if ((AppSettings2.GetCurrentProject() == null) || (AppSettings2.GetCurrentProject().GetShortcuts() == null))
+		if ((AppSettings.GetCurrentProject() == null) || (AppSettings.GetCurrentProject().GetShortcuts() == null))
 		{
 			return;
 		}
@@ -332,9 +332,9 @@ public sealed partial class RegistryTreeEditor : UserControl
 			// Inherited.
 			if (State != Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited)
 			{
-				if (!AppSettings2.GetCurrentProject().GetShortcuts().Contains(SelectedNodeRegistry))
+				if (!AppSettings.GetCurrentProject().GetShortcuts().Contains(SelectedNodeRegistry))
 				{
-					AppSettings2.GetCurrentProject().AddShortcut(SelectedNodeRegistry);
+					AppSettings.GetCurrentProject().AddShortcut(SelectedNodeRegistry);
 				}
 			}
 
@@ -717,7 +717,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 	private void AddValue(RegistryType ValueType)
 	{
-		if ((AppSettings2.GetCurrentProject() == null) || (AppSettings2.GetCurrentProject().GetDetails() == null) || (AppSettings2.GetCurrentProject().GetShortcuts() == null))
+		if ((AppSettings.GetCurrentProject() == null) || (AppSettings.GetCurrentProject().GetDetails() == null) || (AppSettings.GetCurrentProject().GetShortcuts() == null))
 		{
 			return;
 		}
@@ -764,7 +764,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 					// before the value is added. ApplyIsolationMode refuses Inherited for a path
 					// that holds values, and the switch also adds the path to the project's
 					// shortcuts.
-					this.ApplyIsolationMode(EnumParser.ConvertFrom(AppSettings2.GetCurrentProject().GetDetails().RegistryIsolationMode));
+					this.ApplyIsolationMode(EnumParser.ConvertFrom(AppSettings.GetCurrentProject().GetDetails().RegistryIsolationMode));
 				}
 
 				// Add the value to the path and refresh the list of values in the UI

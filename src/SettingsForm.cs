@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 /// <summary>
-/// Modal settings dialog that loads values from AppSettings2 on Load and writes them back only when
+/// Modal settings dialog that loads values from AppSettings on Load and writes them back only when
 /// OK is clicked; Cancel, Escape on the form or closing the window leaves the stored settings
 /// unchanged.
 /// </summary>
@@ -49,20 +49,20 @@ public sealed class SettingsForm : Form
     private void OnSettingsLoad(object sender, EventArgs e)
     {
         // The two radio buttons are set from the same flag so exactly one of them is checked.
-        defaultProjectsPathRadioButton.Checked = !AppSettings2.GetUseCustomProjectsPath();
-        customProjectsPathRadioButton.Checked = AppSettings2.GetUseCustomProjectsPath();
+        defaultProjectsPathRadioButton.Checked = !AppSettings.GetUseCustomProjectsPath();
+        customProjectsPathRadioButton.Checked = AppSettings.GetUseCustomProjectsPath();
         // Called directly because setting Checked to a value it already has raises no
         // CheckedChanged, so the text box and browse button could otherwise keep their designer
         // state.
         OnProjectsPathModeChanged(null, null);
-        projectsPathTextBox.Text = AppSettings2.GetCustomProjectsPath();
-        sharedPathTextBox.Text = AppSettings2.GetSharedPath();
-        toolPathTextBox.Text = AppSettings2.GetToolPath();
-        toolOptionCheckBox.Checked = AppSettings2.GetToolOptionEnabled();
+        projectsPathTextBox.Text = AppSettings.GetCustomProjectsPath();
+        sharedPathTextBox.Text = AppSettings.GetSharedPath();
+        toolPathTextBox.Text = AppSettings.GetToolPath();
+        toolOptionCheckBox.Checked = AppSettings.GetToolOptionEnabled();
         // The stored flag is a "disabled" flag, so the check box shows its inverse; OnOkClick
         // inverts it again when saving.
-        firstOptionCheckBox.Checked = !AppSettings2.GetFirstOptionDisabled();
-        secondOptionCheckBox.Checked = AppSettings2.GetSecondOptionEnabled();
+        firstOptionCheckBox.Checked = !AppSettings.GetFirstOptionDisabled();
+        secondOptionCheckBox.Checked = AppSettings.GetSecondOptionEnabled();
         // Validation runs after all texts are filled, so each box is coloured for the value it
         // actually shows.
         ValidateToolDirectory(toolPathTextBox);
@@ -87,7 +87,7 @@ public sealed class SettingsForm : Form
         Keys key = e.KeyCode;
         if (key == Keys.Escape)
         {
-            projectsPathTextBox.Text = AppSettings2.GetCustomProjectsPath();
+            projectsPathTextBox.Text = AppSettings.GetCustomProjectsPath();
         }
         ValidateDirectory(projectsPathTextBox);
         // Leaves the key unhandled so the form's own key processing still sees it.
@@ -127,7 +127,7 @@ public sealed class SettingsForm : Form
         FolderBrowserDialog dialog = new FolderBrowserDialog();
         // Starts from the saved path, not the text box, so unsaved typing is not used as the start
         // folder.
-        dialog.SelectedPath = AppSettings2.GetCustomProjectsPath();
+        dialog.SelectedPath = AppSettings.GetCustomProjectsPath();
         dialog.Description = StringTable.GetString(-713617847);
         dialog.ShowNewFolderButton = false;
         if (dialog.ShowDialog() == DialogResult.OK)
@@ -158,16 +158,16 @@ public sealed class SettingsForm : Form
     /// </summary>
     private void OnOkClick(object sender, EventArgs e)
     {
-        AppSettings2.SetUseCustomProjectsPath(customProjectsPathRadioButton.Checked);
-        AppSettings2.SetCustomProjectsPath(projectsPathTextBox.Text);
+        AppSettings.SetUseCustomProjectsPath(customProjectsPathRadioButton.Checked);
+        AppSettings.SetCustomProjectsPath(projectsPathTextBox.Text);
         // Stored inverted to match the disabled-flag setting read in OnSettingsLoad.
-        AppSettings2.SetFirstOptionDisabled(!firstOptionCheckBox.Checked);
-        AppSettings2.SetSharedPath(sharedPathTextBox.Text);
-        AppSettings2.SetToolPath(toolPathTextBox.Text);
-        AppSettings2.SetToolOptionEnabled(toolOptionCheckBox.Checked);
-        AppSettings2.SetSecondOptionEnabled(secondOptionCheckBox.Checked);
+        AppSettings.SetFirstOptionDisabled(!firstOptionCheckBox.Checked);
+        AppSettings.SetSharedPath(sharedPathTextBox.Text);
+        AppSettings.SetToolPath(toolPathTextBox.Text);
+        AppSettings.SetToolOptionEnabled(toolOptionCheckBox.Checked);
+        AppSettings.SetSecondOptionEnabled(secondOptionCheckBox.Checked);
         // Persists once after all setters, so the setters alone only stage values.
-        AppSettings2.Save();
+        AppSettings.Save();
         Close();
     }
 
@@ -179,7 +179,7 @@ public sealed class SettingsForm : Form
     private void OnBrowseSharedPathClick(object sender, EventArgs e)
     {
         FolderBrowserDialog dialog = new FolderBrowserDialog();
-        dialog.SelectedPath = AppSettings2.GetSharedPath();
+        dialog.SelectedPath = AppSettings.GetSharedPath();
         dialog.Description = StringTable.GetString(-713617900);
         dialog.ShowNewFolderButton = false;
         if (dialog.ShowDialog() == DialogResult.OK)
@@ -194,7 +194,7 @@ public sealed class SettingsForm : Form
         Keys key = e.KeyCode;
         if (key == Keys.Escape)
         {
-            sharedPathTextBox.Text = AppSettings2.GetSharedPath();
+            sharedPathTextBox.Text = AppSettings.GetSharedPath();
         }
         ValidateDirectory(sharedPathTextBox);
         e.Handled = false;
@@ -203,7 +203,7 @@ public sealed class SettingsForm : Form
     private void OnBrowseToolPathClick(object sender, EventArgs e)
     {
         FolderBrowserDialog dialog = new FolderBrowserDialog();
-        dialog.SelectedPath = AppSettings2.GetToolPath();
+        dialog.SelectedPath = AppSettings.GetToolPath();
         dialog.Description = StringTable.GetString(-713617864);
         dialog.ShowNewFolderButton = false;
         if (dialog.ShowDialog() == DialogResult.OK)
@@ -218,7 +218,7 @@ public sealed class SettingsForm : Form
         Keys key = e.KeyCode;
         if (key == Keys.Escape)
         {
-            toolPathTextBox.Text = AppSettings2.GetToolPath();
+            toolPathTextBox.Text = AppSettings.GetToolPath();
         }
         ValidateToolDirectory(toolPathTextBox);
         e.Handled = false;

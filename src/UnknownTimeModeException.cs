@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 /// Thrown when a TimeMode value matches no case in FileEntryFactory.
 /// </summary>
 [Serializable]
-public sealed class UnknownTimeModeException : AppException2
+public sealed class UnknownTimeModeException : AppExceptionBase
 {
 	protected UnknownTimeModeException(SerializationInfo info, StreamingContext context) : base(info, context)
 	{

@@ -11,7 +11,7 @@ public class MainFormTests
     private static ProjectBuilder OpenThroughPanel(MainForm form)
     {
         TestSupport.Get<RecentProjectsPanel>(form, "recentProjectsPanel").OpenPath(TestSupport.CreateProject());
-        return AppSettings2.GetCurrentProject();
+        return AppSettings.GetCurrentProject();
     }
 
     [Fact]

@@ -117,7 +117,7 @@ public class ProjectTests
     [Fact]
     public void HasChangesSeesEveryPart()
     {
-        AppSettings2.SetSecondOptionEnabled(true);
+        AppSettings.SetSecondOptionEnabled(true);
         Func<ProjectBuilder> open = () => new ProjectBuilder(TestSupport.CreateProject());
         ProjectBuilder project = open();
         project.GetDetails().MarkDirty();

@@ -7,7 +7,7 @@ using Peltaro.Deliverables.ThinAppHelper.DataContainer;
 using Xunit;
 
 /// <summary>
-/// RegistryTreeEditor on a project opened through AppSettings2, with its prompts answered.
+/// RegistryTreeEditor on a project opened through AppSettings, with its prompts answered.
 /// </summary>
 public class RegistryEditorTests : IDisposable
 {
@@ -21,9 +21,9 @@ public class RegistryEditorTests : IDisposable
         // Shown, so that selecting a node raises the tree's events as a click does.
         window.Controls.Add(editor);
         window.Show();
-        AppSettings2.SetSecondOptionEnabled(true);
-        Assert.True(AppSettings2.OpenProject(TestSupport.CreateProject()));
-        project = AppSettings2.GetCurrentProject();
+        AppSettings.SetSecondOptionEnabled(true);
+        Assert.True(AppSettings.OpenProject(TestSupport.CreateProject()));
+        project = AppSettings.GetCurrentProject();
         editor.ShowProject(project);
         tree = TestSupport.Get<TreeView>(editor, "treeView");
         tree.SelectedNode = tree.Nodes[0];

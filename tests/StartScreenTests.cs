@@ -5,7 +5,7 @@ using Peltaro.Deliverables.ThinAppHelper.Properties;
 using Xunit;
 
 /// <summary>
-/// The recent projects panel, the settings window and AppSettings2 behind them.
+/// The recent projects panel, the settings window and AppSettings behind them.
 /// </summary>
 public class StartScreenTests
 {
@@ -13,7 +13,7 @@ public class StartScreenTests
 
     public StartScreenTests()
     {
-        AppSettings2.SetUseCustomProjectsPath(false);
+        AppSettings.SetUseCustomProjectsPath(false);
         for (int i = 1; i <= 5; i++)
             Settings.Default["MRULocation" + i] = "";
     }
@@ -33,12 +33,12 @@ public class StartScreenTests
         Settings.Default.MRULocation4 = dirs[2].ToUpper();
         panel.OpenPath(dirs[2]);
 
-        Assert.Equal(dirs[2], AppSettings2.GetCurrentProject().GetFullPath());
+        Assert.Equal(dirs[2], AppSettings.GetCurrentProject().GetFullPath());
         Assert.Equal(new[] { dirs[2], dirs[5], dirs[4], dirs[3], dirs[1] },
             Enumerable.Range(1, 5).Select(i => (string)Settings.Default["MRULocation" + i]));
         Assert.Equal("P2", TestSupport.Get<Label>(panel, "lblFolderName").Text);
         Assert.Equal(dirs[2], TestSupport.Get<LinkLabel>(panel, "lnkReserved1").Text);
-        Assert.Equal(parent, AppSettings2.LastText());
+        Assert.Equal(parent, AppSettings.LastText());
     }
 
     [Fact]
@@ -53,12 +53,12 @@ public class StartScreenTests
         Assert.Equal(dir.Substring(0, 51) + "-713615375/App", TestSupport.Get<LinkLabel>(panel, "lnkReserved1").Text);
 
         // A typed path with the other separator, and a text with none.
-        AppSettings2.SetUseCustomProjectsPath(true);
+        AppSettings.SetUseCustomProjectsPath(true);
         string typed = "C:\\" + new string('b', 50) + "\\Projects";
-        AppSettings2.SetCustomProjectsPath(typed);
+        AppSettings.SetCustomProjectsPath(typed);
         panel.RefreshFileList();
         Assert.Equal(typed.Substring(0, 46) + "-713615375\\Projects", TestSupport.Get<Label>(panel, "lblLastFolder").Text);
-        AppSettings2.SetCustomProjectsPath(new string('c', 60));
+        AppSettings.SetCustomProjectsPath(new string('c', 60));
         panel.RefreshFileList();
         Assert.Equal(new string('c', 60), TestSupport.Get<Label>(panel, "lblLastFolder").Text);
     }
@@ -73,8 +73,8 @@ public class StartScreenTests
             Directory.CreateDirectory(Path.Combine(parent, name));
             File.WriteAllText(ProjectBuilder.GetProjectFilePath(Path.Combine(parent, name)), "");
         }
-        AppSettings2.SetUseCustomProjectsPath(true);
-        AppSettings2.SetCustomProjectsPath(parent);
+        AppSettings.SetUseCustomProjectsPath(true);
+        AppSettings.SetCustomProjectsPath(parent);
 
         panel.RefreshFileList();
 
@@ -85,23 +85,23 @@ public class StartScreenTests
     [Fact]
     public void LastTextCases()
     {
-        Assert.Equal("", AppSettings2.LastText());
+        Assert.Equal("", AppSettings.LastText());
         Settings.Default.MRULocation1 = "/projects/App";
-        Assert.Equal("/projects", AppSettings2.LastText());
-        AppSettings2.SetUseCustomProjectsPath(true);
-        AppSettings2.SetCustomProjectsPath("/custom");
-        Assert.Equal("/custom", AppSettings2.LastText());
+        Assert.Equal("/projects", AppSettings.LastText());
+        AppSettings.SetUseCustomProjectsPath(true);
+        AppSettings.SetCustomProjectsPath("/custom");
+        Assert.Equal("/custom", AppSettings.LastText());
     }
 
     [Fact]
     public void SettingsWindowShowsAndSavesTheSettings()
     {
-        AppSettings2.SetCustomProjectsPath("/a");
-        AppSettings2.SetSharedPath("/b");
-        AppSettings2.SetToolPath("/c");
-        AppSettings2.SetToolOptionEnabled(false);
-        AppSettings2.SetFirstOptionDisabled(true);
-        AppSettings2.SetSecondOptionEnabled(true);
+        AppSettings.SetCustomProjectsPath("/a");
+        AppSettings.SetSharedPath("/b");
+        AppSettings.SetToolPath("/c");
+        AppSettings.SetToolOptionEnabled(false);
+        AppSettings.SetFirstOptionDisabled(true);
+        AppSettings.SetSecondOptionEnabled(true);
         using (SettingsForm form = new SettingsForm())
         {
             form.Show();
@@ -118,12 +118,12 @@ public class StartScreenTests
             TestSupport.Get<CheckBox>(form, "secondOptionCheckBox").Checked = false;
             TestSupport.Get<Button>(form, "okButton").PerformClick();
         }
-        Assert.True(AppSettings2.GetUseCustomProjectsPath());
-        Assert.Equal("/x", AppSettings2.GetCustomProjectsPath());
-        Assert.Equal("/y", AppSettings2.GetSharedPath());
-        Assert.Equal("/z", AppSettings2.GetToolPath());
-        Assert.True(AppSettings2.GetToolOptionEnabled());
-        Assert.False(AppSettings2.GetFirstOptionDisabled());
-        Assert.False(AppSettings2.IsRegistryEnabled());
+        Assert.True(AppSettings.GetUseCustomProjectsPath());
+        Assert.Equal("/x", AppSettings.GetCustomProjectsPath());
+        Assert.Equal("/y", AppSettings.GetSharedPath());
+        Assert.Equal("/z", AppSettings.GetToolPath());
+        Assert.True(AppSettings.GetToolOptionEnabled());
+        Assert.False(AppSettings.GetFirstOptionDisabled());
+        Assert.False(AppSettings.IsRegistryEnabled());
     }
 }

@@ -69,7 +69,7 @@ public class WindowTests
     {
         string dir = TestSupport.CreateProject();
         string backups = TestSupport.NewFolder();
-        AppSettings2.SetSharedPath(backups);
+        AppSettings.SetSharedPath(backups);
         RecentProjectsPanel panel = new RecentProjectsPanel();
         panel.OpenPath(dir);
 

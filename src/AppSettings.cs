@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using Peltaro.Deliverables.ThinAppHelper.Properties;
 
-public sealed partial class AppSettings2
+public sealed partial class AppSettings
 {
     public delegate void AppStartHandler(ProjectBuilder project);
 
