@@ -73,7 +73,7 @@ public sealed partial class AppSettings
     /// The folder whose projects are listed: the custom path when it is used, else the parent of
     /// the most recent project, else "".
     /// </summary>
-    public static string LastText()
+    public static string GetProjectsFolder()
     {
         if (Settings.Default.UseCustomPath)
             return Settings.Default.CustomPath ?? string.Empty;
@@ -143,32 +143,27 @@ public sealed partial class AppSettings
         Settings.Default.ThinAppPath = value;
     }
 
-    public static bool GetToolOptionEnabled()
+    public static bool GetHideBuildScreens()
     {
         return Settings.Default.HideBuildScreens;
     }
 
-    public static void SetToolOptionEnabled(bool value)
+    public static void SetHideBuildScreens(bool value)
     {
         Settings.Default.HideBuildScreens = value;
     }
 
-    public static bool GetFirstOptionDisabled()
+    public static bool GetHideBetaWarning()
     {
         return Settings.Default.HideBetaWarning;
     }
 
-    public static void SetFirstOptionDisabled(bool value)
+    public static void SetHideBetaWarning(bool value)
     {
         Settings.Default.HideBetaWarning = value;
     }
 
-    public static bool GetSecondOptionEnabled()
-    {
-        return Settings.Default.RegistryEnabled;
-    }
-
-    public static void SetSecondOptionEnabled(bool value)
+    public static void SetRegistryEnabled(bool value)
     {
         Settings.Default.RegistryEnabled = value;
     }
@@ -196,7 +191,7 @@ public sealed partial class AppSettings
         }
         catch (Exception e)
         {
-            Trace.TraceError("ERROR reading directories of {0}: {1}", LastText(), e.ToString());
+            Trace.TraceError("ERROR reading directories of {0}: {1}", GetProjectsFolder(), e.ToString());
         }
         return null;
     }

@@ -130,11 +130,11 @@ public sealed partial class RecentProjectsPanel : UserControl
 	public void RefreshFileList()
 	{
 		// Show last
-		lblLastFolder.Text = ShortAssemblyName(AppSettings.LastText());
-		ttMru.SetToolTip(lblLastFolder, AppSettings.LastText() + StringTable.Get(-713591810));
+		lblLastFolder.Text = ShortAssemblyName(AppSettings.GetProjectsFolder());
+		ttMru.SetToolTip(lblLastFolder, AppSettings.GetProjectsFolder() + StringTable.Get(-713591810));
 
 		// Show files
-		string[] files = AppSettings.GetMatchingDirectories(AppSettings.LastText());
+		string[] files = AppSettings.GetMatchingDirectories(AppSettings.GetProjectsFolder());
 		// The list is hidden while it is refilled. The finally block shows it again even if
 		// filling throws.
 		lstExpansions.SuspendLayout();
@@ -147,7 +147,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 			if (files != null) foreach (string file in files)
 				{
 					// Only folder names are stored. The double-click handler rebuilds the full
-					// path from LastText.
+					// path from GetProjectsFolder.
 					lstExpansions.Items.Add(Path.GetFileName(file));
 				}
 		}
@@ -202,8 +202,8 @@ public sealed partial class RecentProjectsPanel : UserControl
 	private void lstExpansions_DoubleClick(object sender, EventArgs e)
 	{
 		if (lstExpansions.SelectedItem == null) return;
-		// Relies on LastText still naming the folder the list was filled from.
-		OpenPath(Path.Combine(AppSettings.LastText(), lstExpansions.SelectedItem.ToString()));
+		// Relies on GetProjectsFolder still naming the folder the list was filled from.
+		OpenPath(Path.Combine(AppSettings.GetProjectsFolder(), lstExpansions.SelectedItem.ToString()));
 	}
 
 	private void btnReload_Click(object sender, EventArgs e)

@@ -30,12 +30,12 @@ public sealed class SettingsForm : Form
     private Label sharedPathDescriptionLabel;
     private TabPage toolTabPage;
     private Button browseToolPathButton;
-    private CheckBox toolOptionCheckBox;
+    private CheckBox hideBuildScreensCheckBox;
     private Label infoLabel;
     private TabPage optionsTabPage;
     private Label optionsLabel;
-    private CheckBox firstOptionCheckBox;
-    private CheckBox secondOptionCheckBox;
+    private CheckBox showBetaWarningCheckBox;
+    private CheckBox registryEnabledCheckBox;
     private Label toolPathLabel;
     private TextBox toolPathTextBox;
     private ToolTip toolTip;
@@ -58,11 +58,11 @@ public sealed class SettingsForm : Form
         projectsPathTextBox.Text = AppSettings.GetCustomProjectsPath();
         sharedPathTextBox.Text = AppSettings.GetSharedPath();
         toolPathTextBox.Text = AppSettings.GetToolPath();
-        toolOptionCheckBox.Checked = AppSettings.GetToolOptionEnabled();
+        hideBuildScreensCheckBox.Checked = AppSettings.GetHideBuildScreens();
         // The stored flag is a "disabled" flag, so the check box shows its inverse; OnOkClick
         // inverts it again when saving.
-        firstOptionCheckBox.Checked = !AppSettings.GetFirstOptionDisabled();
-        secondOptionCheckBox.Checked = AppSettings.GetSecondOptionEnabled();
+        showBetaWarningCheckBox.Checked = !AppSettings.GetHideBetaWarning();
+        registryEnabledCheckBox.Checked = AppSettings.IsRegistryEnabled();
         // Validation runs after all texts are filled, so each box is coloured for the value it
         // actually shows.
         ValidateToolDirectory(toolPathTextBox);
@@ -161,11 +161,11 @@ public sealed class SettingsForm : Form
         AppSettings.SetUseCustomProjectsPath(customProjectsPathRadioButton.Checked);
         AppSettings.SetCustomProjectsPath(projectsPathTextBox.Text);
         // Stored inverted to match the disabled-flag setting read in OnSettingsLoad.
-        AppSettings.SetFirstOptionDisabled(!firstOptionCheckBox.Checked);
+        AppSettings.SetHideBetaWarning(!showBetaWarningCheckBox.Checked);
         AppSettings.SetSharedPath(sharedPathTextBox.Text);
         AppSettings.SetToolPath(toolPathTextBox.Text);
-        AppSettings.SetToolOptionEnabled(toolOptionCheckBox.Checked);
-        AppSettings.SetSecondOptionEnabled(secondOptionCheckBox.Checked);
+        AppSettings.SetHideBuildScreens(hideBuildScreensCheckBox.Checked);
+        AppSettings.SetRegistryEnabled(registryEnabledCheckBox.Checked);
         // Persists once after all setters, so the setters alone only stage values.
         AppSettings.Save();
         Close();
@@ -242,7 +242,7 @@ public sealed class SettingsForm : Form
         toolTabPage = new TabPage();
         toolPathLabel = new Label();
         toolPathTextBox = new TextBox();
-        toolOptionCheckBox = new CheckBox();
+        hideBuildScreensCheckBox = new CheckBox();
         browseToolPathButton = new Button();
         projectsTabPage = new TabPage();
         defaultProjectsPathRadioButton = new RadioButton();
@@ -259,8 +259,8 @@ public sealed class SettingsForm : Form
         optionsTabPage = new TabPage();
         optionsWarningLabel = new Label();
         optionsLabel = new Label();
-        firstOptionCheckBox = new CheckBox();
-        secondOptionCheckBox = new CheckBox();
+        showBetaWarningCheckBox = new CheckBox();
+        registryEnabledCheckBox = new CheckBox();
         infoTabPage = new TabPage();
         infoWarningLabel = new Label();
         infoLabel = new Label();
@@ -306,7 +306,7 @@ public sealed class SettingsForm : Form
 
         toolTabPage.Controls.Add(toolPathLabel);
         toolTabPage.Controls.Add(toolPathTextBox);
-        toolTabPage.Controls.Add(toolOptionCheckBox);
+        toolTabPage.Controls.Add(hideBuildScreensCheckBox);
         toolTabPage.Controls.Add(browseToolPathButton);
         toolTabPage.Location = new Point(4, 22);
         toolTabPage.Name = StringTable.GetString(-713621099);
@@ -331,13 +331,13 @@ public sealed class SettingsForm : Form
         toolTip.SetToolTip(toolPathTextBox, StringTable.GetString(-713621139));
         toolPathTextBox.KeyUp += new KeyEventHandler(OnToolPathKeyUp);
 
-        toolOptionCheckBox.AutoSize = true;
-        toolOptionCheckBox.Location = new Point(6, 57);
-        toolOptionCheckBox.Name = StringTable.GetString(-713621296);
-        toolOptionCheckBox.Size = new Size(193, 17);
-        toolOptionCheckBox.TabIndex = 12;
-        toolOptionCheckBox.Text = StringTable.GetString(-713621298);
-        toolOptionCheckBox.UseVisualStyleBackColor = true;
+        hideBuildScreensCheckBox.AutoSize = true;
+        hideBuildScreensCheckBox.Location = new Point(6, 57);
+        hideBuildScreensCheckBox.Name = StringTable.GetString(-713621296);
+        hideBuildScreensCheckBox.Size = new Size(193, 17);
+        hideBuildScreensCheckBox.TabIndex = 12;
+        hideBuildScreensCheckBox.Text = StringTable.GetString(-713621298);
+        hideBuildScreensCheckBox.UseVisualStyleBackColor = true;
 
         browseToolPathButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         browseToolPathButton.Location = new Point(380, 31);
@@ -463,8 +463,8 @@ public sealed class SettingsForm : Form
 
         optionsTabPage.Controls.Add(optionsWarningLabel);
         optionsTabPage.Controls.Add(optionsLabel);
-        optionsTabPage.Controls.Add(firstOptionCheckBox);
-        optionsTabPage.Controls.Add(secondOptionCheckBox);
+        optionsTabPage.Controls.Add(showBetaWarningCheckBox);
+        optionsTabPage.Controls.Add(registryEnabledCheckBox);
         optionsTabPage.Location = new Point(4, 22);
         optionsTabPage.Name = StringTable.GetString(-713620267);
         optionsTabPage.Padding = new Padding(3);
@@ -489,23 +489,23 @@ public sealed class SettingsForm : Form
         optionsLabel.TabIndex = 18;
         optionsLabel.Text = StringTable.GetString(-713620310);
 
-        firstOptionCheckBox.AutoSize = true;
-        firstOptionCheckBox.Location = new Point(9, 31);
-        firstOptionCheckBox.Name = StringTable.GetString(-713620374);
-        firstOptionCheckBox.Size = new Size(154, 17);
-        firstOptionCheckBox.TabIndex = 17;
-        firstOptionCheckBox.Text = StringTable.GetString(-713620472);
-        toolTip.SetToolTip(firstOptionCheckBox, StringTable.GetString(-713620433));
-        firstOptionCheckBox.UseVisualStyleBackColor = true;
+        showBetaWarningCheckBox.AutoSize = true;
+        showBetaWarningCheckBox.Location = new Point(9, 31);
+        showBetaWarningCheckBox.Name = StringTable.GetString(-713620374);
+        showBetaWarningCheckBox.Size = new Size(154, 17);
+        showBetaWarningCheckBox.TabIndex = 17;
+        showBetaWarningCheckBox.Text = StringTable.GetString(-713620472);
+        toolTip.SetToolTip(showBetaWarningCheckBox, StringTable.GetString(-713620433));
+        showBetaWarningCheckBox.UseVisualStyleBackColor = true;
 
-        secondOptionCheckBox.AutoSize = true;
-        secondOptionCheckBox.Location = new Point(9, 54);
-        secondOptionCheckBox.Name = StringTable.GetString(-713619553);
-        secondOptionCheckBox.Size = new Size(235, 17);
-        secondOptionCheckBox.TabIndex = 16;
-        secondOptionCheckBox.Text = StringTable.GetString(-713619524);
-        toolTip.SetToolTip(secondOptionCheckBox, StringTable.GetString(-713619597));
-        secondOptionCheckBox.UseVisualStyleBackColor = true;
+        registryEnabledCheckBox.AutoSize = true;
+        registryEnabledCheckBox.Location = new Point(9, 54);
+        registryEnabledCheckBox.Name = StringTable.GetString(-713619553);
+        registryEnabledCheckBox.Size = new Size(235, 17);
+        registryEnabledCheckBox.TabIndex = 16;
+        registryEnabledCheckBox.Text = StringTable.GetString(-713619524);
+        toolTip.SetToolTip(registryEnabledCheckBox, StringTable.GetString(-713619597));
+        registryEnabledCheckBox.UseVisualStyleBackColor = true;
 
         infoTabPage.Controls.Add(infoWarningLabel);
         infoTabPage.Controls.Add(infoLabel);

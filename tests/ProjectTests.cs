@@ -117,7 +117,7 @@ public class ProjectTests
     [Fact]
     public void HasChangesSeesEveryPart()
     {
-        AppSettings.SetSecondOptionEnabled(true);
+        AppSettings.SetRegistryEnabled(true);
         Func<ProjectBuilder> open = () => new ProjectBuilder(TestSupport.CreateProject());
         ProjectBuilder project = open();
         project.GetDetails().MarkDirty();

@@ -21,7 +21,7 @@ public class RegistryEditorTests : IDisposable
         // Shown, so that selecting a node raises the tree's events as a click does.
         window.Controls.Add(editor);
         window.Show();
-        AppSettings.SetSecondOptionEnabled(true);
+        AppSettings.SetRegistryEnabled(true);
         Assert.True(AppSettings.OpenProject(TestSupport.CreateProject()));
         project = AppSettings.GetCurrentProject();
         editor.ShowProject(project);

@@ -38,7 +38,7 @@ public class StartScreenTests
             Enumerable.Range(1, 5).Select(i => (string)Settings.Default["MRULocation" + i]));
         Assert.Equal("P2", TestSupport.Get<Label>(panel, "lblFolderName").Text);
         Assert.Equal(dirs[2], TestSupport.Get<LinkLabel>(panel, "lnkReserved1").Text);
-        Assert.Equal(parent, AppSettings.LastText());
+        Assert.Equal(parent, AppSettings.GetProjectsFolder());
     }
 
     [Fact]
@@ -83,14 +83,14 @@ public class StartScreenTests
     }
 
     [Fact]
-    public void LastTextCases()
+    public void ProjectsFolderCases()
     {
-        Assert.Equal("", AppSettings.LastText());
+        Assert.Equal("", AppSettings.GetProjectsFolder());
         Settings.Default.MRULocation1 = "/projects/App";
-        Assert.Equal("/projects", AppSettings.LastText());
+        Assert.Equal("/projects", AppSettings.GetProjectsFolder());
         AppSettings.SetUseCustomProjectsPath(true);
         AppSettings.SetCustomProjectsPath("/custom");
-        Assert.Equal("/custom", AppSettings.LastText());
+        Assert.Equal("/custom", AppSettings.GetProjectsFolder());
     }
 
     [Fact]
@@ -99,31 +99,31 @@ public class StartScreenTests
         AppSettings.SetCustomProjectsPath("/a");
         AppSettings.SetSharedPath("/b");
         AppSettings.SetToolPath("/c");
-        AppSettings.SetToolOptionEnabled(false);
-        AppSettings.SetFirstOptionDisabled(true);
-        AppSettings.SetSecondOptionEnabled(true);
+        AppSettings.SetHideBuildScreens(false);
+        AppSettings.SetHideBetaWarning(true);
+        AppSettings.SetRegistryEnabled(true);
         using (SettingsForm form = new SettingsForm())
         {
             form.Show();
             Assert.Equal("/b", TestSupport.Get<TextBox>(form, "sharedPathTextBox").Text);
-            Assert.False(TestSupport.Get<CheckBox>(form, "firstOptionCheckBox").Checked);
+            Assert.False(TestSupport.Get<CheckBox>(form, "showBetaWarningCheckBox").Checked);
             Assert.True(TestSupport.Get<TextBox>(form, "projectsPathTextBox").ReadOnly);
 
             TestSupport.Get<RadioButton>(form, "customProjectsPathRadioButton").Checked = true;
             TestSupport.Get<TextBox>(form, "projectsPathTextBox").Text = "/x";
             TestSupport.Get<TextBox>(form, "sharedPathTextBox").Text = "/y";
             TestSupport.Get<TextBox>(form, "toolPathTextBox").Text = "/z";
-            TestSupport.Get<CheckBox>(form, "toolOptionCheckBox").Checked = true;
-            TestSupport.Get<CheckBox>(form, "firstOptionCheckBox").Checked = true;
-            TestSupport.Get<CheckBox>(form, "secondOptionCheckBox").Checked = false;
+            TestSupport.Get<CheckBox>(form, "hideBuildScreensCheckBox").Checked = true;
+            TestSupport.Get<CheckBox>(form, "showBetaWarningCheckBox").Checked = true;
+            TestSupport.Get<CheckBox>(form, "registryEnabledCheckBox").Checked = false;
             TestSupport.Get<Button>(form, "okButton").PerformClick();
         }
         Assert.True(AppSettings.GetUseCustomProjectsPath());
         Assert.Equal("/x", AppSettings.GetCustomProjectsPath());
         Assert.Equal("/y", AppSettings.GetSharedPath());
         Assert.Equal("/z", AppSettings.GetToolPath());
-        Assert.True(AppSettings.GetToolOptionEnabled());
-        Assert.False(AppSettings.GetFirstOptionDisabled());
+        Assert.True(AppSettings.GetHideBuildScreens());
+        Assert.False(AppSettings.GetHideBetaWarning());
         Assert.False(AppSettings.IsRegistryEnabled());
     }
 }
