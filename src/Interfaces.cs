@@ -58,7 +58,7 @@ public interface IStreamTransform
 
 public delegate void ItemSelectedHandler(object sender, DirectoryDetails e);
 
-public delegate void ItemUpdatedHandler(object sender, IScanItem e);
+public delegate void ItemUpdatedHandler(object sender, RegistryKeyItem e);
 
 public delegate void ItemRemovedHandler(object sender, RegistryValue e);
 

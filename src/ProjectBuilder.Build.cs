@@ -24,8 +24,8 @@ public sealed partial class ProjectBuilder
                 directory.removeUnneededFiles();
             }
 
-            if (AppSettings.IsRegistryEnabled() && shortcutRegistry != null)
-                shortcutRegistry.SaveChanges(fullPath);
+            if (AppSettings.IsRegistryEnabled() && registryParser != null)
+                registryParser.SaveChanges(fullPath);
             #endregion
 
             #region Save executables

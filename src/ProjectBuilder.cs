@@ -5,7 +5,7 @@ using System.IO;
 using Peltaro.Deliverables.ThinAppHelper.DataContainer;
 
 /// <summary>
-/// Loads one project folder: its details, executables, optional shortcut registry and the matching
+/// Loads one project folder: its details, executables, optional registry keys and the matching
 /// child directories.
 /// </summary>
 public sealed partial class ProjectBuilder
@@ -13,7 +13,7 @@ public sealed partial class ProjectBuilder
     private String fullPath;
     private String fileName;
     private ProjectDetails details;
-    private RegistryFileParser shortcutRegistry;
+    private RegistryFileParser registryParser;
     private List<DirectoryDetails> directories;
     private Dictionary<String, ExecutableDetails> executables;
 
@@ -33,11 +33,11 @@ public sealed partial class ProjectBuilder
 
         executables = ExecutableDetails.LoadExecutables(path);
 
-        // The shortcut registry exists only when parsing is enabled at construction time;
-        // otherwise shortcut methods do nothing or return null.
+        // The registry parser exists only when parsing is enabled at construction time;
+        // otherwise the registry key methods do nothing or return null.
         if (AppSettings.IsRegistryEnabled())
         {
-            shortcutRegistry = new RegistryFileParser(path);
+            registryParser = new RegistryFileParser(path);
         }
 
         LoadDirectories(path);
@@ -87,14 +87,14 @@ public sealed partial class ProjectBuilder
         return directories;
     }
 
-    public List<IScanItem> GetShortcuts()
+    public List<RegistryKeyItem> GetRegistryKeys()
     {
-        if (shortcutRegistry == null)
+        if (registryParser == null)
         {
             return null;
         }
 
-        return shortcutRegistry.GetItems();
+        return registryParser.GetItems();
     }
 
     public void RemoveDirectory(DirectoryDetails target)
@@ -125,9 +125,9 @@ public sealed partial class ProjectBuilder
             changed |= directory.IsDirty();
         }
 
-        if (AppSettings.IsRegistryEnabled() && shortcutRegistry != null)
+        if (AppSettings.IsRegistryEnabled() && registryParser != null)
         {
-            changed |= shortcutRegistry.HasChanges();
+            changed |= registryParser.HasChanges();
         }
 
         {
@@ -159,24 +159,24 @@ public sealed partial class ProjectBuilder
         return Path.Combine(path, StringTable.GetString(-713592430));
     }
 
-    internal void AddShortcut(IScanItem item)
+    internal void AddRegistryKey(RegistryKeyItem item)
     {
-        if (shortcutRegistry == null || item == null)
+        if (registryParser == null || item == null)
         {
             return;
         }
 
-        shortcutRegistry.AddSection(item);
+        registryParser.AddSection(item);
     }
 
-    internal void RemoveShortcut(IScanItem item)
+    internal void RemoveRegistryKey(RegistryKeyItem item)
     {
-        if (shortcutRegistry == null || item == null)
+        if (registryParser == null || item == null)
         {
             return;
         }
 
-        shortcutRegistry.RemoveByPrefix(item.CompletePath());
+        registryParser.RemoveByPrefix(item.CompletePath());
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ internal sealed partial class RegistryFileParser
     /// </summary>
     /// <returns>True if the match holds a registry value, false otherwise.</returns>
     private bool ParseRegistryMatch(Match match,
-                                    ref IScanItem key,
+                                    ref RegistryKeyItem key,
                                     ref string curRegValueName,
                                     ref bool addCurRegEntryLaterOn)
     {
@@ -39,7 +39,7 @@ internal sealed partial class RegistryFileParser
                                                                        currentRegValueType,
                                                                        currentRegValueValue,
                                                                        currentRegValueIsMacro);
-                    key.SetValue(newRegValue);
+                    key.AddValue(newRegValue);
 
                 }
                 else
@@ -59,7 +59,7 @@ internal sealed partial class RegistryFileParser
                                             currentRegValueType,
                                             currentRegValueValue,
                                             currentRegValueIsMacro);
-                    key.SetValue(regValue);
+                    key.AddValue(regValue);
                 }
                 curRegValueName = null;
                 addCurRegEntryLaterOn = false;
@@ -70,7 +70,7 @@ internal sealed partial class RegistryFileParser
     }
 
 
-    private bool ParseSectionMatch(Match match, string startCommentKey, ref IScanItem key)
+    private bool ParseSectionMatch(Match match, string startCommentKey, ref RegistryKeyItem key)
     {
         if (match.Groups["Section"].Success)
         {
@@ -83,7 +83,7 @@ internal sealed partial class RegistryFileParser
 
             if (!items.ContainsKey(regKeyKeyPath.ToLower()))
             {
-                key = new IScanItem(regKeyKeyPath, EnumParser.ConvertStringToEnum(isolationMode, IsolationModesExt.Inherited));
+                key = new RegistryKeyItem(regKeyKeyPath, EnumParser.ConvertStringToEnum(isolationMode, IsolationModesExt.Inherited));
                 items.Add(key.CompletePath().ToLower(), key);
             }
             else
@@ -96,7 +96,7 @@ internal sealed partial class RegistryFileParser
         return false;
     }
 
-    private void WriteSectionFile(Dictionary<string, StreamWriter> fileWriter, IScanItem key, string keyPath)
+    private void WriteSectionFile(Dictionary<string, StreamWriter> fileWriter, RegistryKeyItem key, string keyPath)
     {
         if (key == null)
             return;
@@ -150,7 +150,7 @@ internal sealed partial class RegistryFileParser
     /// Add registry data.
     /// </summary>
     /// <param name="key">Registry data.</param>
-    public void AddSection(IScanItem key)
+    public void AddSection(RegistryKeyItem key)
     {
         if (key == null)
             return;

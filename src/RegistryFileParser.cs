@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 internal sealed partial class RegistryFileParser
 {
     private bool dirty;
-    private SortedList<string, IScanItem> items = new SortedList<string, IScanItem>();
+    private SortedList<string, RegistryKeyItem> items = new SortedList<string, RegistryKeyItem>();
 
 	public RegistryFileParser(string path)
     {
@@ -18,10 +18,10 @@ internal sealed partial class RegistryFileParser
         }       
     }
 
-    public List<IScanItem> GetItems()
+    public List<RegistryKeyItem> GetItems()
     {
         // Returns a copy, so callers can't change the sorted list through it.
-        return new List<IScanItem>(items.Values);
+        return new List<RegistryKeyItem>(items.Values);
     }
 
     public void MarkDirty()
@@ -31,7 +31,7 @@ internal sealed partial class RegistryFileParser
 
     public bool HasChanges()
     {
-        foreach (IScanItem item in GetItems())
+        foreach (RegistryKeyItem item in GetItems())
         {
             if (item.IsModified())
             {
@@ -43,7 +43,7 @@ internal sealed partial class RegistryFileParser
 
     private void ClearDirty()
     {
-        foreach (IScanItem item in GetItems())
+        foreach (RegistryKeyItem item in GetItems())
         {
             item.ResetModified();
         }
@@ -59,7 +59,7 @@ internal sealed partial class RegistryFileParser
             string location = Path.GetFileNameWithoutExtension(name).ToLower();
             using (TextReader rdr = new StreamReader(stream))
             {
-                IScanItem currentFile = null;
+                RegistryKeyItem currentFile = null;
                 string currentFileName = string.Empty;
                 bool currentFileReadonly = false;
 
@@ -101,7 +101,7 @@ internal sealed partial class RegistryFileParser
         if (AppSettings.IsRegistryEnabled())
         {
             Dictionary<string, StreamWriter> log = new Dictionary<string, StreamWriter>();
-            foreach (IScanItem item in GetItems())
+            foreach (RegistryKeyItem item in GetItems())
             {
                 WriteSectionFile(log, item, path);
             }               

@@ -17,7 +17,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 	/// </summary>
 	private SelectionState selectionState = SelectionState.None;
 	private enum SelectionState { None, Path, Value }
-	private IScanItem selectedKey = null;
+	private RegistryKeyItem selectedKey = null;
 	
 	/// <summary>
 	/// Creates an instance of the registry tree editor
@@ -31,8 +31,8 @@ public sealed partial class RegistryTreeEditor : UserControl
 	/// <summary>
 	/// Loads the project details into the control replacing any prior loaded project details
 	/// </summary>
-	/// <param name="ProjectDetails">The project details to load</param>
-	public void ShowProject(ProjectBuilder ProjectDetails)
+	/// <param name="Project">The project details to load</param>
+	public void ShowProject(ProjectBuilder Project)
 	{
 		// Remove all existing nodes
 		treeView.Nodes.Clear();
@@ -41,10 +41,10 @@ public sealed partial class RegistryTreeEditor : UserControl
 		SetSelectionState(SelectionState.None);
 		
 		// Only insert nodes if we have a valid project details object
-		if(ProjectDetails != null)
+		if(Project != null)
 		{
 			// Create the root node to signify the project
-			AddProjectNode(ProjectDetails);
+			AddProjectNode(Project);
 		}
 	}
 	#endregion
@@ -53,8 +53,8 @@ public sealed partial class RegistryTreeEditor : UserControl
 	/// <summary>
 	/// Shows the values of the given registry key in the list view
 	/// </summary>
-	/// <param name="ProjectDetails">The registry key to show</param>
-	public void ShowKey(IScanItem ProjectDetails)
+	/// <param name="Key">The registry key to show</param>
+	public void ShowKey(RegistryKeyItem Key)
 	{
 		// Suspend any layout updates whilst we update the list view of values
 		valueListView.Items.Clear();
@@ -67,18 +67,18 @@ public sealed partial class RegistryTreeEditor : UserControl
 		{
 			// This key is kept so that OnPropertyValueChanged can check for name clashes and
 			// refresh this key later.
-			this.selectedKey = ProjectDetails;
+			this.selectedKey = Key;
 
 			// Clear the path
 			pathLabel.Text = string.Empty;
-			if (ProjectDetails != null)
+			if (Key != null)
 			{
 				// Show the path of the key
-				pathLabel.Text = ProjectDetails.CompletePath();
+				pathLabel.Text = Key.CompletePath();
 
 				// For each value insert a list view item containing an icon signifying
 				// the registry value type and the value name
-				foreach (RegistryValue RegistryValueItem in ProjectDetails.RegEntries)
+				foreach (RegistryValue RegistryValueItem in Key.RegEntries)
 				{
 					string[] SubItems = new string[] { RegistryValueItem.GetName(), RegistryValueItem.GetTypeName(), RegistryValueItem.GetValue() };
 					ListViewItem LvItem = new ListViewItem(SubItems, ClassifyValueType(RegistryValueItem.Type));
@@ -216,10 +216,10 @@ public sealed partial class RegistryTreeEditor : UserControl
 		}
 		
 		// Delete as appropriate to the node type
-		if(NodeToRemove.Tag is IScanItem)
+		if(NodeToRemove.Tag is RegistryKeyItem)
 		{
 			// Remove from the project details too
-			AppSettings.GetCurrentProject().RemoveShortcut(NodeToRemove.Tag as IScanItem);
+			AppSettings.GetCurrentProject().RemoveRegistryKey(NodeToRemove.Tag as RegistryKeyItem);
 
 			// Remove the node and fool the tree view in to not redrawing when we do this until we get
 			// chance to select the parent node first so it is correctly highlighted
@@ -244,7 +244,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 	private void AddKeyNode(string NodeName)
 	{
-		if ((AppSettings.GetCurrentProject() == null) || (AppSettings.GetCurrentProject().GetDetails() == null) || (AppSettings.GetCurrentProject().GetShortcuts() == null))
+		if ((AppSettings.GetCurrentProject() == null) || (AppSettings.GetCurrentProject().GetDetails() == null) || (AppSettings.GetCurrentProject().GetRegistryKeys() == null))
 		{
 			return;
 		}
@@ -268,9 +268,9 @@ public sealed partial class RegistryTreeEditor : UserControl
 		string ParentPath = null;
 		// A path under a key is built from the parent's full path. Directly under the project
 		// root, the name alone is the path. For any other parent tag, ParentPath stays null.
-		if (ParentNode.Tag is IScanItem)
+		if (ParentNode.Tag is RegistryKeyItem)
 		{
-			ParentPath = (ParentNode.Tag as IScanItem).CompletePath() + "\\" + NodeName;
+			ParentPath = (ParentNode.Tag as RegistryKeyItem).CompletePath() + "\\" + NodeName;
 		}
 		if (ParentNode.Tag is Peltaro.Deliverables.ThinAppHelper.DataContainer.ProjectDetails)
 		{
@@ -279,12 +279,12 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 		// Create a new registry path entry and assign to the new node, ensuring it has
 		// a default state of inherited
-		IScanItem NewRegistryPath = new IScanItem(ParentPath, Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited);
+		RegistryKeyItem NewRegistryPath = new RegistryKeyItem(ParentPath, Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited);
 
-		AppSettings.GetCurrentProject().AddShortcut(NewRegistryPath);
+		AppSettings.GetCurrentProject().AddRegistryKey(NewRegistryPath);
 		// The new path is added to the project before its node is made, and its default mode is
 		// Inherited.
-		NewRegistryPath.EnsureExists();
+		NewRegistryPath.MarkModified();
 		TreeNode Node = new TreeNode(NodeName, GetImageIndex(NewRegistryPath.GetIsolationMode()), GetImageIndex(NewRegistryPath.GetIsolationMode()) + 4);
 		Node.Tag = NewRegistryPath;
 
@@ -308,7 +308,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 	private void ApplyIsolationMode(Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt State)
 	{
-		if ((AppSettings.GetCurrentProject() == null) || (AppSettings.GetCurrentProject().GetShortcuts() == null))
+		if ((AppSettings.GetCurrentProject() == null) || (AppSettings.GetCurrentProject().GetRegistryKeys() == null))
 		{
 			return;
 		}
@@ -323,23 +323,23 @@ public sealed partial class RegistryTreeEditor : UserControl
 		// Do different things depending upon the type of node we are changing - when changing
 		// the project we also need to ensure the changes are reflected in the isolation properties
 		// which are actually kept within the project
-		if (SelectedNode.Tag is IScanItem)
+		if (SelectedNode.Tag is RegistryKeyItem)
 		{
-			IScanItem SelectedNodeRegistry = SelectedNode.Tag as IScanItem;
+			RegistryKeyItem SelectedNodeRegistry = SelectedNode.Tag as RegistryKeyItem;
 
-			// Only a path with an explicit mode is added to the project's shortcuts. Placeholder
+			// Only a path with an explicit mode is added to the project's registry keys. Placeholder
 			// nodes made by AddKeyPath stay out of the project until they get a mode other than
 			// Inherited.
 			if (State != Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited)
 			{
-				if (!AppSettings.GetCurrentProject().GetShortcuts().Contains(SelectedNodeRegistry))
+				if (!AppSettings.GetCurrentProject().GetRegistryKeys().Contains(SelectedNodeRegistry))
 				{
-					AppSettings.GetCurrentProject().AddShortcut(SelectedNodeRegistry);
+					AppSettings.GetCurrentProject().AddRegistryKey(SelectedNodeRegistry);
 				}
 			}
 
-			// This check runs after the shortcut step, which is skipped for Inherited, so a
-			// refusal here leaves the project's shortcuts unchanged.
+			// This check runs after the step that adds the key, which is skipped for Inherited, so a
+			// refusal here leaves the project's registry keys unchanged.
 			if ((SelectedNodeRegistry.RegEntries.Count > 0) && (State == Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited))
 			{
 				MessageBox.Show("Cannot use inherit for a path which has assigned values - delete the values first", "ThinApp Helper", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -349,7 +349,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 			// Assign the new state and then refresh calculated properties
 			SelectedNodeRegistry.SetRegistryIsolationMode(State);
 			// After the mode changes, the path's calculated properties are refreshed.
-			SelectedNodeRegistry.EnsureExists();
+			SelectedNodeRegistry.MarkModified();
 		}
 		
 		if (SelectedNode.Tag is Peltaro.Deliverables.ThinAppHelper.DataContainer.ProjectDetails)
@@ -387,22 +387,22 @@ public sealed partial class RegistryTreeEditor : UserControl
 		}
 	}
 
-	private void AddProjectNode(ProjectBuilder ProjectDetails)
+	private void AddProjectNode(ProjectBuilder Project)
 	{
 		// Create the root node to signify the project
-		TreeNode Node = treeView.Nodes.Add(ProjectDetails.GetFileName());
-		Node.Tag = ProjectDetails.GetDetails();
-		Node.ImageIndex = GetIsolationIndex(ProjectDetails.GetDetails().RegistryIsolationMode);
+		TreeNode Node = treeView.Nodes.Add(Project.GetFileName());
+		Node.Tag = Project.GetDetails();
+		Node.ImageIndex = GetIsolationIndex(Project.GetDetails().RegistryIsolationMode);
 		Node.SelectedImageIndex = Node.ImageIndex + 4;
 		
 		// See if we have project details to load
-		if (ProjectDetails != null)
+		if (Project != null)
 		{
 			// The project details contain a list of pre-defined registry paths to be included,
 			// so insert nodes for each of those
-			if (ProjectDetails.GetShortcuts() != null)
+			if (Project.GetRegistryKeys() != null)
 			{
-				foreach (IScanItem RegistryPath in ProjectDetails.GetShortcuts())
+				foreach (RegistryKeyItem RegistryPath in Project.GetRegistryKeys())
 				{
 					AddKeyPath(Node, RegistryPath);
 				}
@@ -419,7 +419,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 	/// Inherited placeholder items with the paths "HKEY_CURRENT_USER" and
 	/// "HKEY_CURRENT_USER\Software". The last node is then given the real item and its mode.
 	/// </summary>
-	private void AddKeyPath(TreeNode ParentNode, IScanItem RegistryPath)
+	private void AddKeyPath(TreeNode ParentNode, RegistryKeyItem RegistryPath)
 	{
 		// See if we already have a child node in this position and if not create one
 		TreeNode Node = ParentNode;
@@ -441,7 +441,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 				// path so far as the node's path (since components are added one by one)
 				FindNode = Node.Nodes.Add(SubName);
 				FindNode.ImageIndex = GetImageIndex(Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited);
-				FindNode.Tag = new IScanItem(SubPath.ToString(), Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited);
+				FindNode.Tag = new RegistryKeyItem(SubPath.ToString(), Peltaro.Deliverables.ThinAppHelper.DataContainer.IsolationModesExt.Inherited);
 				FindNode.SelectedImageIndex = FindNode.ImageIndex + 4;
 			}
 
@@ -534,13 +534,13 @@ public sealed partial class RegistryTreeEditor : UserControl
 		{
 			treeView.Visible = false;
 			TreeNode CurrentNode = treeView.SelectedNode;
-			if (CurrentNode.Tag is IScanItem)
+			if (CurrentNode.Tag is RegistryKeyItem)
 			{
-				ShowKey(treeView.SelectedNode.Tag as IScanItem);
+				ShowKey(treeView.SelectedNode.Tag as RegistryKeyItem);
 			}
 			else
 			{
-				ShowKey((IScanItem)null);
+				ShowKey((RegistryKeyItem)null);
 			}
 		}
 		finally
@@ -654,7 +654,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 		foreach (TreeNode Node in Root.Nodes)
 		{
-			IScanItem RegistryPath = Node.Tag as IScanItem;
+			RegistryKeyItem RegistryPath = Node.Tag as RegistryKeyItem;
 			if (RegistryPath != null)
 			{
 				if (RegistryPath.CompletePath().ToLower() == DropDownItem.ToString().ToLower())
@@ -717,7 +717,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 	private void AddValue(RegistryType ValueType)
 	{
-		if ((AppSettings.GetCurrentProject() == null) || (AppSettings.GetCurrentProject().GetDetails() == null) || (AppSettings.GetCurrentProject().GetShortcuts() == null))
+		if ((AppSettings.GetCurrentProject() == null) || (AppSettings.GetCurrentProject().GetDetails() == null) || (AppSettings.GetCurrentProject().GetRegistryKeys() == null))
 		{
 			return;
 		}
@@ -730,7 +730,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 		}
 		
 		// Ensure we have a valid registry path which may be edited
-		IScanItem RegistryPath = SelectedNode.Tag as IScanItem;
+		RegistryKeyItem RegistryPath = SelectedNode.Tag as RegistryKeyItem;
 		if (RegistryPath == null)
 		{
 			return;
@@ -763,12 +763,12 @@ public sealed partial class RegistryTreeEditor : UserControl
 					// A path still in Inherited mode first takes the project's isolation mode,
 					// before the value is added. ApplyIsolationMode refuses Inherited for a path
 					// that holds values, and the switch also adds the path to the project's
-					// shortcuts.
+					// registry keys.
 					this.ApplyIsolationMode(EnumParser.ConvertFrom(AppSettings.GetCurrentProject().GetDetails().RegistryIsolationMode));
 				}
 
 				// Add the value to the path and refresh the list of values in the UI
-				RegistryPath.SetValue(New);
+				RegistryPath.AddValue(New);
 				ShowKey(RegistryPath);
 
 				// Select the new value
@@ -780,7 +780,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 				}
 
 				// Refresh the calculated properties to include the new value
-				RegistryPath.EnsureExists();
+				RegistryPath.MarkModified();
 			}
 		}
 	}
@@ -815,7 +815,7 @@ public sealed partial class RegistryTreeEditor : UserControl
 
 		// Refresh the registry path, then refresh the UI to ensure
 		// calculated properties are fully synchronised and highlight the changed value
-		selectedKey.EnsureExists();
+		selectedKey.MarkModified();
 		ShowKey(selectedKey);
 		// The lookup uses the name after any revert, so it finds the value whether or not the
 		// rename was accepted.

@@ -128,7 +128,7 @@ public class ProjectTests
         Assert.True(project.HasChanges());
 
         project = open();
-        project.AddShortcut(new IScanItem("HKEY_USERS\\X", IsolationModesExt.Full));
+        project.AddRegistryKey(new RegistryKeyItem("HKEY_USERS\\X", IsolationModesExt.Full));
         Assert.True(project.HasChanges());
     }
 

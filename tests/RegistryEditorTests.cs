@@ -45,9 +45,9 @@ public class RegistryEditorTests : IDisposable
             Click("addKeyButton");
     }
 
-    private IScanItem Key(string path)
+    private RegistryKeyItem Key(string path)
     {
-        return project.GetShortcuts().Single(k => k.CompletePath() == path);
+        return project.GetRegistryKeys().Single(k => k.CompletePath() == path);
     }
 
     [Fact]
@@ -67,7 +67,7 @@ public class RegistryEditorTests : IDisposable
         }
         Click("fullButton");
 
-        IScanItem key = Key("HKEY_CURRENT_USER\\Software");
+        RegistryKeyItem key = Key("HKEY_CURRENT_USER\\Software");
         Assert.Equal(IsolationModesExt.Full, key.GetIsolationMode());
         Assert.Equal(new[] { "REG_SZ", "REG_DWORD", "REG_BINARY", "REG_MULTI_SZ", "REG_EXPAND_SZ" }, key.RegEntries.Select(v => v.Type));
         Assert.True(project.HasChanges());
@@ -86,7 +86,7 @@ public class RegistryEditorTests : IDisposable
             Click("removeButton");
             Assert.Equal(1, answerer.MessageBoxes);
         }
-        Assert.Empty(project.GetShortcuts());
+        Assert.Empty(project.GetRegistryKeys());
         Assert.Empty(tree.Nodes[0].Nodes);
     }
 
@@ -99,7 +99,7 @@ public class RegistryEditorTests : IDisposable
         AddKey("Soft");
         using (new DialogAnswerer())
             Click("removeButton");
-        Assert.Equal(new[] { "HKEY_USERS", "HKEY_USERS\\Software" }, project.GetShortcuts().Select(k => k.CompletePath()));
+        Assert.Equal(new[] { "HKEY_USERS", "HKEY_USERS\\Software" }, project.GetRegistryKeys().Select(k => k.CompletePath()));
     }
 
     [Fact]
@@ -108,7 +108,7 @@ public class RegistryEditorTests : IDisposable
         AddKey("HKEY_USERS");
         using (new DialogAnswerer("Name"))
             Click("addValueKind0MenuItem");
-        IScanItem key = Key("HKEY_USERS");
+        RegistryKeyItem key = Key("HKEY_USERS");
         Assert.Equal(IsolationModesExt.WriteCopy, key.GetIsolationMode());
 
         using (DialogAnswerer answerer = new DialogAnswerer())
@@ -140,8 +140,8 @@ public class RegistryEditorTests : IDisposable
     [Fact]
     public void HiveComesFromThePathsFirstPart()
     {
-        Assert.Equal(RegistryHiveType.HKEY_LOCAL_MACHINE, new IScanItem("hkey_local_machine\\Software", IsolationModesExt.Full).GetHiveType());
-        Assert.Equal(RegistryHiveType.HKEY_CLASSES_ROOT, new IScanItem("HKEY_CLASSES_ROOT", IsolationModesExt.Full).GetHiveType());
-        Assert.Equal(RegistryHiveType.UNDEFINED, new IScanItem("Software\\HKEY_USERS", IsolationModesExt.Full).GetHiveType());
+        Assert.Equal(RegistryHiveType.HKEY_LOCAL_MACHINE, new RegistryKeyItem("hkey_local_machine\\Software", IsolationModesExt.Full).GetHiveType());
+        Assert.Equal(RegistryHiveType.HKEY_CLASSES_ROOT, new RegistryKeyItem("HKEY_CLASSES_ROOT", IsolationModesExt.Full).GetHiveType());
+        Assert.Equal(RegistryHiveType.UNDEFINED, new RegistryKeyItem("Software\\HKEY_USERS", IsolationModesExt.Full).GetHiveType());
     }
 }

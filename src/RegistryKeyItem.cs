@@ -6,14 +6,14 @@ using Peltaro.Deliverables.ThinAppHelper.DataContainer;
 /// A registry key of the project, e.g. HKEY_CURRENT_USER\Software\X, with its isolation mode and
 /// values.
 /// </summary>
-public sealed class IScanItem
+public sealed class RegistryKeyItem
 {
     private string path;
     private IsolationModesExt isolationMode;
     private bool modified;
     private List<RegistryValue> regEntries = new List<RegistryValue>();
 
-    public IScanItem(string path, IsolationModesExt mode)
+    public RegistryKeyItem(string path, IsolationModesExt mode)
     {
         this.path = path;
         this.isolationMode = mode;
@@ -34,7 +34,7 @@ public sealed class IScanItem
         return regEntries.Exists(value => string.Equals(value.Name, name, StringComparison.OrdinalIgnoreCase));
     }
 
-    public void SetValue(RegistryValue value)
+    public void AddValue(RegistryValue value)
     {
         regEntries.Add(value);
     }
@@ -65,7 +65,7 @@ public sealed class IScanItem
     /// <summary>
     /// Called after every change to the key: marks it modified, so the next save writes it.
     /// </summary>
-    public void EnsureExists()
+    public void MarkModified()
     {
         modified = true;
     }
