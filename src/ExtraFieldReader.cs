@@ -15,7 +15,7 @@ internal sealed class ExtraFieldReader
     }
 
     // Finds the block of the tag and reads from its start; true when found.
-    public bool blj(int tag)
+    public bool Find(int tag)
     {
         int index = 0;
         while (index + 4 <= data.Length)
@@ -33,43 +33,43 @@ internal sealed class ExtraFieldReader
     }
 
     // The found block's length.
-    public int akm()
+    public int GetLength()
     {
         return blockLength;
     }
 
     // The bytes of the found block still unread.
-    public int ako()
+    public int GetUnreadCount()
     {
         return blockStart + blockLength - position;
     }
 
     // Skips count bytes.
-    public void ako(int count)
+    public void Skip(int count)
     {
         position += count;
     }
 
     // Reads an Int32.
-    public int akp()
+    public int ReadInt()
     {
         return (int)Read(4);
     }
 
     // Reads a UInt16.
-    public int akq()
+    public int ReadShort()
     {
         return (int)Read(2);
     }
 
     // Reads a byte.
-    public int akr()
+    public int ReadByte()
     {
         return (int)Read(1);
     }
 
     // Reads an Int64.
-    public long bli()
+    public long ReadLong()
     {
         return Read(8);
     }

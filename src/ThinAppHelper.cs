@@ -1100,22 +1100,22 @@ public sealed class ArchiveEntry : ICloneable
 
     internal void ParseExtraData(bool localHeader) {
         ExtraFieldReader reader = new ExtraFieldReader(extra);
-        if (reader.blj(1)) {
+        if (reader.Find(1)) {
             if ((versionToExtract & 0xff) < 45) {
                 throw new UnknownTimeModeException("Zip64 extra data found for an entry of a lower version");
             }
             forceZip64 = true;
-            if (reader.akm() < 4) {
+            if (reader.GetLength() < 4) {
                 throw new UnknownTimeModeException("Zip64 extra data is too short");
             }
             if (localHeader || compressedSize == uint.MaxValue) {
-                compressedSize = (ulong)reader.bli();
+                compressedSize = (ulong)reader.ReadLong();
             }
             if (localHeader || uncompressedSize == uint.MaxValue) {
-                uncompressedSize = (ulong)reader.bli();
+                uncompressedSize = (ulong)reader.ReadLong();
             }
             if (!localHeader && offset == uint.MaxValue) {
-                offset = reader.bli();
+                offset = reader.ReadLong();
             }
         } else if ((versionToExtract & 0xff) >= 45) {
             if (compressedSize == uint.MaxValue || uncompressedSize == uint.MaxValue) {
@@ -1123,30 +1123,30 @@ public sealed class ArchiveEntry : ICloneable
             }
         }
 
-        if (reader.blj(10)) {
-            if (reader.akm() < 8) {
+        if (reader.Find(10)) {
+            if (reader.GetLength() < 8) {
                 throw new UnknownTimeModeException("NTFS extra data is too short");
             }
-            reader.akp();
-            while (reader.ako() >= 4) {
-                int ntfsTag = reader.akq();
-                int ntfsLength = reader.akq();
+            reader.ReadInt();
+            while (reader.GetUnreadCount() >= 4) {
+                int ntfsTag = reader.ReadShort();
+                int ntfsLength = reader.ReadShort();
                 if (ntfsTag == 1) {
                     if (ntfsLength >= 24) {
-                        long lastModification = reader.bli();
-                        reader.bli();
-                        reader.bli();
+                        long lastModification = reader.ReadLong();
+                        reader.ReadLong();
+                        reader.ReadLong();
                         LastModified = DateTime.FromFileTime(lastModification);
                     }
                     break;
                 }
-                reader.ako(ntfsLength);
+                reader.Skip(ntfsLength);
             }
-        } else if (reader.blj(21589)) {
-            int length = reader.akm();
-            int unixFlags = reader.akr();
+        } else if (reader.Find(21589)) {
+            int length = reader.GetLength();
+            int unixFlags = reader.ReadByte();
             if ((unixFlags & 1) != 0 && length >= 5) {
-                int seconds = reader.akp();
+                int seconds = reader.ReadInt();
                 LastModified = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, seconds, 0)).ToLocalTime();
             }
         }
