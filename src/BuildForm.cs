@@ -23,6 +23,6 @@ public sealed partial class BuildForm : Form
         {
             Trace.TraceError(e.ToString());
         }
-        sDlg.create_setup(buildFailed);
+        instance.ShowResult(buildFailed);
     }
 }

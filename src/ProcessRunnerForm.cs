@@ -67,15 +67,15 @@ public sealed partial class ProcessRunnerForm : Form
 		return true;
 	}
 
-	private void UpdateResultState(bool isLoaded)
+	private void UpdateResultState(bool failed)
 	{
 		// From the worker, this marshals to the UI thread and keeps the result visible for 2.5
 		// seconds. Closing then ends ShowDialog.
-		if (instance.InvokeRequired) { instance.Invoke(new ResultInvoker(UpdateResultState), new object[] { isLoaded }); Thread.Sleep(2500); instance.Invoke(new MethodInvoker(Close)); return; }
+		if (instance.InvokeRequired) { instance.Invoke(new ResultInvoker(UpdateResultState), new object[] { failed }); Thread.Sleep(2500); instance.Invoke(new MethodInvoker(Close)); return; }
 
 		instance.logo.Spinning = false;
-		BackColor = isLoaded ? System.Drawing.Color.Red : System.Drawing.Color.Green;
-		if (isLoaded) 
+		BackColor = failed ? System.Drawing.Color.Red : System.Drawing.Color.Green;
+		if (failed) 
 		{
 			instance.titleLabel.Text = "FAIL";
 			Console.Beep(1000, 250);
@@ -129,23 +129,23 @@ public sealed partial class ProcessRunnerForm : Form
 
 	private sealed class BuildArgs
 	{
-		private string fileName;
-		private string projectPath;
+		private string workingDirectory;
+		private string buildScriptPath;
 
-		public BuildArgs(string fileName, string projectPath)
+		public BuildArgs(string workingDirectory, string buildScriptPath)
 		{
-			this.fileName = fileName;
-			this.projectPath = projectPath;
+			this.workingDirectory = workingDirectory;
+			this.buildScriptPath = buildScriptPath;
 		}
 
 		public string GetWorkingDirectory()
 		{
-			return fileName;
+			return workingDirectory;
 		}
 
 		public string GetBuildScriptPath()
 		{
-			return projectPath;
+			return buildScriptPath;
 		}
 	}
 

@@ -15,7 +15,7 @@ public sealed partial class BuildForm : Form
     private ProgressIndicator spinWaitCtrl1;
     private Label label1;
     private Label label2;
-    private bool try_exit = false;
+    private bool succeeded = false;
 
     public BuildForm()
     {
@@ -25,7 +25,7 @@ public sealed partial class BuildForm : Form
         InitializeComponent();
     }
 
-    private static BuildForm sDlg = new BuildForm();
+    private static BuildForm instance = new BuildForm();
 
     /// <summary>
     /// Clean up any resources being used.
@@ -112,40 +112,40 @@ public sealed partial class BuildForm : Form
     #endregion
 
    public static bool ShowProgress(ProjectBuilder builder) {
-       if (sDlg.Visible) {
+       if (instance.Visible) {
            return false;
        }
-       sDlg.BackColor = Color.DarkRed;
-       sDlg.spinWaitCtrl1.Spinning = true;
-       sDlg.label1.Text = "Capturing Snapshot";
-       sDlg.label2.Text = Path.GetFileName(builder.GetFileName());
-       sDlg.Width = Math.Max(sDlg.label1.Width, sDlg.label2.Width)+sDlg.label2.Left+5;
+       instance.BackColor = Color.DarkRed;
+       instance.spinWaitCtrl1.Spinning = true;
+       instance.label1.Text = "Capturing Snapshot";
+       instance.label2.Text = Path.GetFileName(builder.GetFileName());
+       instance.Width = Math.Max(instance.label1.Width, instance.label2.Width)+instance.label2.Left+5;
        if(!builder.IsReadOnly()) {
            if(MessageBox.Show("Are you sure you trust this program?", "ThinAppHelper", MessageBoxButtons.YesNo) != DialogResult.Yes)
                return false;
        }
        ThreadPool.QueueUserWorkItem(new WaitCallback(RunBuildWorker), new WorkItemHolder(builder));
-       sDlg.try_exit = false;
-       sDlg.ShowDialog();
+       instance.succeeded = false;
+       instance.ShowDialog();
 
-       return sDlg.try_exit;
+       return instance.succeeded;
    }
 
-   private void create_setup(bool failed) {
-       if (sDlg.InvokeRequired) {
-           sDlg.Invoke(new UpdateStatusHandler(this.create_setup), new object[] { failed });
+   private void ShowResult(bool failed) {
+       if (instance.InvokeRequired) {
+           instance.Invoke(new UpdateStatusHandler(this.ShowResult), new object[] { failed });
            Thread.Sleep(2500);
-           sDlg.Invoke(new MethodInvoker(this.Close));
+           instance.Invoke(new MethodInvoker(this.Close));
        }
        else {
-           sDlg.spinWaitCtrl1.Spinning = false;
+           instance.spinWaitCtrl1.Spinning = false;
            this.BackColor = failed ? Color.Red : Color.Green;
            if (failed) {
-               sDlg.label1.Text = "Capture Failed";
+               instance.label1.Text = "Capture Failed";
                Console.Beep(1000, 250);
            } else {
-               sDlg.label1.Text = "Capture Succeeded";
-               try_exit = true;
+               instance.label1.Text = "Capture Succeeded";
+               succeeded = true;
            }
        }
    }

@@ -14,7 +14,7 @@ public class WindowTests
     private static string RunBuildWorker(ProjectBuilder project)
     {
         TestSupport.Call(typeof(BuildForm), "RunBuildWorker", TestSupport.New(typeof(BuildForm), "WorkItemHolder", project));
-        return TestSupport.Get<Label>(TestSupport.Get<BuildForm>(typeof(BuildForm), "sDlg"), "label1").Text;
+        return TestSupport.Get<Label>(TestSupport.Get<BuildForm>(typeof(BuildForm), "instance"), "label1").Text;
     }
 
     [Fact]
