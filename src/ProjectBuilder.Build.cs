@@ -11,8 +11,8 @@ public sealed partial class ProjectBuilder
         try
         {
             #region Check dirs and files...remove unneeded ones
-            string startDir = GetProjectFilePath(fullPath);
-            string buildScriptFile = GetDefaultExecutable();
+            string projectFile = GetProjectFilePath(fullPath);
+            string defaultExecutable = GetDefaultExecutable();
 
             details.SaveToFile();
 
@@ -35,15 +35,15 @@ public sealed partial class ProjectBuilder
             {
                 ExecutableDetails exec = executables[key];
                 if (exec != null)
-                    exec.SaveDetails(startDir, details.OutDir, buildScriptFile);
+                    exec.SaveDetails(projectFile, details.OutDir, defaultExecutable);
                 else
                 {
-                    ExecutableDetails.TryCreateEntry(startDir, key);
+                    ExecutableDetails.TryDeleteEntry(projectFile, key);
                     executables.Remove(key);
                 }
             }
 
-            ExecutableDetails.InitializeEntry(startDir, details.OutDir, buildScriptFile);
+            ExecutableDetails.InitializeEntry(projectFile, details.OutDir, defaultExecutable);
             #endregion
 
         }

@@ -81,21 +81,21 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
         }
 
         /// <summary>
-        /// Add the executable to the list of exeutables.
+        /// Remove the executable's section from the ini file.
         /// </summary>
         /// <param name="path">The ini file.</param>
-        /// <param name="exacutable">The executable name.</param>
+        /// <param name="executable">The executable name.</param>
         /// <returns>True when OK</returns>
-        public static bool TryCreateEntry(string path, string exacutable)
+        public static bool TryDeleteEntry(string path, string executable)
         {
             try
             {
                 // Read the file...
                 ConfigFile iniFile = new ConfigFile(path, true);
 
-                // Same naming rule as in SaveDetails. For example, "tool" creates the section
+                // Same naming rule as in SaveDetails. For example, "tool" removes the section
                 // "tool.exe".
-                string exe = exacutable.ToLower().EndsWith(".exe") || exacutable.ToLower().EndsWith(".dat") ? exacutable : exacutable + ".exe";
+                string exe = executable.ToLower().EndsWith(".exe") || executable.ToLower().EndsWith(".dat") ? executable : executable + ".exe";
 
                 iniFile.DeleteSection(exe);
             }
@@ -113,9 +113,9 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
         /// </summary>
         /// <param name="path">The package ini file.</param>
         /// <param name="containerRootPath">The root of the location of the virtual filesystem containers (only when saving the rootcontainer).</param>
-        /// <param name="uninstallerPath">The shortcut to the main container (only when saving a normal executable).</param>
+        /// <param name="shortcutTarget">The shortcut to the main container (only when saving a normal executable).</param>
         /// <returns>True when saved.</returns>
-        public bool SaveDetails(string path, string containerRootPath, string uninstallerPath)
+        public bool SaveDetails(string path, string containerRootPath, string shortcutTarget)
         {
             try
             {
@@ -125,7 +125,7 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
 
                     // A name without a .exe or .dat ending gets ".exe" added, and the check
                     // ignores case. For example, "setup" becomes "setup.exe", while "Data.DAT" is
-                    // kept as it is. TryCreateEntry applies the same rule, so both paths arrive at
+                    // kept as it is. TryDeleteEntry applies the same rule, so both paths arrive at
                     // the same section name.
                     string exe = this.executableName.ToLower().EndsWith(".exe") || this.executableName.ToLower().EndsWith(".dat") ? this.executableName : this.executableName + ".exe";
 
@@ -174,7 +174,7 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
                     {
                         // We have a normal executable. So remove the startdirectory.
                         iniFile.DeleteKey(exe, "StartDirectory");
-                        iniFile.WriteValue(exe, "Shortcut", uninstallerPath);
+                        iniFile.WriteValue(exe, "Shortcut", shortcutTarget);
                     }
 
                     // The dirty flag is cleared only after every write has succeeded. If any write
@@ -195,31 +195,31 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
         /// Prepare the ini section of a root container.
         /// </summary>
         /// <param name="path">The ini file</param>
-        /// <param name="containerName">The root of the location of the containers</param>
-        /// <param name="download">The section name of the root container.</param>
-        public static void InitializeEntry(string path, string containerName, string download)
+        /// <param name="containerRootPath">The root of the location of the containers</param>
+        /// <param name="rootSection">The section name of the root container.</param>
+        public static void InitializeEntry(string path, string containerRootPath, string rootSection)
         {
             ConfigFile iniFile = new ConfigFile(path, true);
             // Shortcut is removed first, because a root container must not point to another
             // container.
-            iniFile.DeleteKey(download, "Shortcut");
+            iniFile.DeleteKey(rootSection, "Shortcut");
             // An empty string is passed as the default. A Source that is missing and one that is
             // empty are therefore handled the same way.
-            string source = iniFile.ReadString(download, "Source", string.Empty);
+            string source = iniFile.ReadString(rootSection, "Source", string.Empty);
             if (string.IsNullOrEmpty(source))
             {
                 source = "%ProgramFilesDir%/";
                 // The enable options are added only when no Source existed and the name ends in
                 // .exe. A .dat container never gets them.
-                if (Path.GetExtension(download.ToLower()) == ".exe")
+                if (Path.GetExtension(rootSection.ToLower()) == ".exe")
                 {
-                    iniFile.WriteValue(download, "CommandLine", Settings.Default.ThinAppEnableOptions);
+                    iniFile.WriteValue(rootSection, "CommandLine", Settings.Default.ThinAppEnableOptions);
                 }
             }
 
-            iniFile.WriteValue(download, "Source", source);
-            iniFile.WriteValue(download, "StartDirectory", Path.Combine(containerName, StringTable.GetString(-713596769)));
-            iniFile.WriteInt(download, "Disabled", 0);
+            iniFile.WriteValue(rootSection, "Source", source);
+            iniFile.WriteValue(rootSection, "StartDirectory", Path.Combine(containerRootPath, StringTable.GetString(-713596769)));
+            iniFile.WriteInt(rootSection, "Disabled", 0);
         }
 
         /// <summary>
