@@ -5,8 +5,8 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
     /// </summary>
     public static class PackageFacade
     {
-        public const string CActivePackageSolution = "BuildOptions";
-        public const string CBuildOptions = "Compression";
+        public const string CBuildOptions = "BuildOptions";
+        public const string CCompression = "Compression";
         public const string CIsolationOptions = "Isolation";
 
         // The value read is upper-cased before it is compared with CTrueStringValue.

@@ -87,73 +87,73 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
 				// A missing key yields the default string, which does not match the true value, so
 				// the project counts as not managed. The comparison upper-cases only the value
 				// read, so the stored case of the true value does not matter.
-				mManagedByThinAppHelper = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CManagedByThinApphelper, PackageFacade.CDefaultStringValue).ToUpper() == PackageFacade.CTrueStringValue;
-				mCapturedUsingVersion = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CCapturedUsingVersion);
+				mManagedByThinAppHelper = ini.ReadString(PackageFacade.CBuildOptions, PackageFacade.CManagedByThinApphelper, PackageFacade.CDefaultStringValue).ToUpper() == PackageFacade.CTrueStringValue;
+				mCapturedUsingVersion = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CCapturedUsingVersion);
 
 				// Enum options stored by name are read as strings here and parsed back into the
 				// enum. The second argument is the value to use when the text cannot be parsed,
 				// for example Fast for compression. SaveToFile writes these options with
 				// ToString(), so renaming an enum member breaks existing files.
-				mCompressionType = EnumParser.ConvertStringToEnum<CompressionTypes>(ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CCompressionType), CompressionTypes.Fast);
+				mCompressionType = EnumParser.ConvertStringToEnum<CompressionTypes>(ini.ReadStringOrEmpty(PackageFacade.CCompression, PackageFacade.CCompressionType), CompressionTypes.Fast);
 				mDirectoryIsolationMode = EnumParser.ConvertStringToEnum<IsolationModes>(ini.ReadStringOrEmpty(PackageFacade.CIsolationOptions, PackageFacade.CDirectoryIsolationMode), IsolationModes.WriteCopy);
 				mRegistryIsolationMode = EnumParser.ConvertStringToEnum<IsolationModes>(ini.ReadStringOrEmpty(PackageFacade.CIsolationOptions, PackageFacade.CRegistryIsolationMode), IsolationModes.WriteCopy);
-				mIsolatedMemoryObjects = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedMemoryObjects);
-				mIsolatedSyncronizationObjects = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedSyncronizationObjects);
-				mExternalComObjects = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CExternalCOMObjects);
-				mExternalDLLs = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CExternalDLLs);
-				mPermittedGroups = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CPermittedGroups);
-				mInventoryName = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CInventoryName);
-				mUpgradePath = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CUpgradePath);
+				mIsolatedMemoryObjects = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CIsolationOptions_IsolatedMemoryObjects);
+				mIsolatedSyncronizationObjects = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CIsolationOptions_IsolatedSyncronizationObjects);
+				mExternalComObjects = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CExternalCOMObjects);
+				mExternalDLLs = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CExternalDLLs);
+				mPermittedGroups = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CPermittedGroups);
+				mInventoryName = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CInventoryName);
+				mUpgradePath = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CUpgradePath);
 				
-				mMsiFileName = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIName);
+				mMsiFileName = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CMSIName);
 				// Yes/no and install-mode options are stored as integers. -1 is what ReadInt
 				// returns when the key is absent, and turning it into the given fallback is left
 				// to EnumParser. SaveToFile writes these with an (int) cast, so the numeric values
 				// of the enum members must stay stable.
-				mMsiDefaultInstallAllUsers = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CMSIDefaultInstallAllUsers, -1), MSIInstallAllUsersEnum.PerMachine);
-				mMsiInstallationPath = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIInstallationPath);
-				mMsiManufacturer = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIManufacturer);
-				mMsiProductCode = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIProductCode);
-				mMsiProductVersion = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIProductVersion);
-				mMsiRequireElevatedPrivileges = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CMSIRequireElevatedPrivileges, -1), YesNoEnum.Yes);
-				mMsiUpgradeCode = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CMSIUpgradeCode);
-				mNetRelaunch = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CNetRelaunch, -1), YesNoEnum.Yes);
+				mMsiDefaultInstallAllUsers = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CBuildOptions, PackageFacade.CMSIDefaultInstallAllUsers, -1), MSIInstallAllUsersEnum.PerMachine);
+				mMsiInstallationPath = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CMSIInstallationPath);
+				mMsiManufacturer = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CMSIManufacturer);
+				mMsiProductCode = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CMSIProductCode);
+				mMsiProductVersion = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CMSIProductVersion);
+				mMsiRequireElevatedPrivileges = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CBuildOptions, PackageFacade.CMSIRequireElevatedPrivileges, -1), YesNoEnum.Yes);
+				mMsiUpgradeCode = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CMSIUpgradeCode);
+				mNetRelaunch = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CBuildOptions, PackageFacade.CNetRelaunch, -1), YesNoEnum.Yes);
 				// When no sandbox name is stored, the inventory name read above is used instead.
 				// This line must therefore stay after the InventoryName read.
-				mSandboxName = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxName, mInventoryName);
-				mSandboxPath = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxDirectory);
-				mRemoveSandboxOnExit = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CRemoveSandboxOnExit, -1), YesNoEnum.No);
-				mSandboxNetDrives = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxNetDrives, -1), YesNoEnum.No);
-				mSandboxRemovableDisks = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxRemovableDisks, -1), YesNoEnum.No);
+				mSandboxName = ini.ReadString(PackageFacade.CBuildOptions, PackageFacade.CSandboxName, mInventoryName);
+				mSandboxPath = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CSandboxDirectory);
+				mRemoveSandboxOnExit = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CBuildOptions, PackageFacade.CRemoveSandboxOnExit, -1), YesNoEnum.No);
+				mSandboxNetDrives = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CBuildOptions, PackageFacade.CSandboxNetDrives, -1), YesNoEnum.No);
+				mSandboxRemovableDisks = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CBuildOptions, PackageFacade.CSandboxRemovableDisks, -1), YesNoEnum.No);
 				
-				mOutdir = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.COutdir);
-				mLogPath = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CLogPath);
-				mDisableTracing = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CDisabletracing, -1), YesNoEnum.No);
-				mVirtualizeExternalOutOfProcessCOM = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualizeExternalOutOfProcessCOM, -1), YesNoEnum.Yes);
+				mOutdir = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.COutdir);
+				mLogPath = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CLogPath);
+				mDisableTracing = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CBuildOptions, PackageFacade.CDisabletracing, -1), YesNoEnum.No);
+				mVirtualizeExternalOutOfProcessCOM = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CBuildOptions, PackageFacade.CVirtualizeExternalOutOfProcessCOM, -1), YesNoEnum.Yes);
 				// A missing computer name reads as an empty string rather than ConfigFile's own
 				// default.
-				mVirtualComputerName = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualComputerName, string.Empty);
-				mVirtualDrives = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualDrives);
+				mVirtualComputerName = ini.ReadString(PackageFacade.CBuildOptions, PackageFacade.CVirtualComputerName, string.Empty);
+				mVirtualDrives = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CVirtualDrives);
 
-				mOptionalAppLinks = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.COptionalAppLinks);
-				mRequiredAppLinks = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CRequiredAppLinks);
-				mAppSyncURL = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncURL);
-				mAppSyncUpdateFrequency = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdateFrequency);
-				mAppSyncExpirePeriod = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpirePeriod);
-				mAppSyncWarningPeriod = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningPeriod);
-				mAppSyncWarningFrequency = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningFrequency);
-				mAppSyncWarningMessage = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningMessage);
-				mAppSyncExpireMessage = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpireMessage);
-				mAppSyncUpdatedMessage = ini.ReadStringOrEmpty(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdatedMessage);
+				mOptionalAppLinks = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.COptionalAppLinks);
+				mRequiredAppLinks = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CRequiredAppLinks);
+				mAppSyncURL = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CAppSyncURL);
+				mAppSyncUpdateFrequency = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CAppSyncUpdateFrequency);
+				mAppSyncExpirePeriod = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CAppSyncExpirePeriod);
+				mAppSyncWarningPeriod = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CAppSyncWarningPeriod);
+				mAppSyncWarningFrequency = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CAppSyncWarningFrequency);
+				mAppSyncWarningMessage = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CAppSyncWarningMessage);
+				mAppSyncExpireMessage = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CAppSyncExpireMessage);
+				mAppSyncUpdatedMessage = ini.ReadStringOrEmpty(PackageFacade.CBuildOptions, PackageFacade.CAppSyncUpdatedMessage);
 				// This read passes no explicit default to ReadInt, unlike the other integer reads.
-				mAppSyncClearSandboxOnUpdate = EnumParser.ConvertStringToEnum(ini.ReadIntOrZero(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncClearSandboxOnUpdate), YesNoEnum.No);
+				mAppSyncClearSandboxOnUpdate = EnumParser.ConvertStringToEnum(ini.ReadIntOrZero(PackageFacade.CBuildOptions, PackageFacade.CAppSyncClearSandboxOnUpdate), YesNoEnum.No);
 
 				// The child-process mode is stored by name. An empty or unknown value falls back
 				// to Virtual.
-				mChildProcessEnvironmentDefault = EnumParser.ConvertStringToEnum<ProcessRunMode>(ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CChildProcessEnvironmentDefault, string.Empty), ProcessRunMode.Virtual);
-				mChildProcessEnvironmentExceptions = ini.ReadString(PackageFacade.CActivePackageSolution, PackageFacade.CChildProcessEnvironmentExceptions, string.Empty);
-				mAutoStartServices = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CAutoStartServices, -1), YesNoEnum.Yes);
-				mAutoShutdownServices = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CActivePackageSolution, PackageFacade.CAutoShutdownServices, -1), YesNoEnum.Yes);
+				mChildProcessEnvironmentDefault = EnumParser.ConvertStringToEnum<ProcessRunMode>(ini.ReadString(PackageFacade.CBuildOptions, PackageFacade.CChildProcessEnvironmentDefault, string.Empty), ProcessRunMode.Virtual);
+				mChildProcessEnvironmentExceptions = ini.ReadString(PackageFacade.CBuildOptions, PackageFacade.CChildProcessEnvironmentExceptions, string.Empty);
+				mAutoStartServices = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CBuildOptions, PackageFacade.CAutoStartServices, -1), YesNoEnum.Yes);
+				mAutoShutdownServices = EnumParser.ConvertStringToEnum(ini.ReadInt(PackageFacade.CBuildOptions, PackageFacade.CAutoShutdownServices, -1), YesNoEnum.Yes);
 			}
 			catch (Exception e)
 			{
@@ -178,65 +178,65 @@ namespace Peltaro.Deliverables.ThinAppHelper.DataContainer
 				ConfigFile ini = new ConfigFile(configfileFullPath, true);//create/open package-file.
 				// Saving always marks the package as managed, both in the file and in memory.
 				// After the first save, IsManagedByThinAppHelper returns true.
-				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CManagedByThinApphelper, PackageFacade.CTrueStringValue); mManagedByThinAppHelper = true;
+				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.CManagedByThinApphelper, PackageFacade.CTrueStringValue); mManagedByThinAppHelper = true;
 				// The captured version has no setter, so this writes back the value loaded from
 				// the file.
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CCapturedUsingVersion, mCapturedUsingVersion);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CCapturedUsingVersion, mCapturedUsingVersion);
 
 				// These three options go to their own sections, matching where the constructor
-				// reads them. All other options use the active-solution section.
-				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.CCompressionType, mCompressionType.ToString());
+				// reads them. All other options use the build-options section.
+				ini.WriteString(PackageFacade.CCompression, PackageFacade.CCompressionType, mCompressionType.ToString());
 				ini.WriteString(PackageFacade.CIsolationOptions, PackageFacade.CDirectoryIsolationMode, mDirectoryIsolationMode.ToString());
 				ini.WriteString(PackageFacade.CIsolationOptions, PackageFacade.CRegistryIsolationMode, mRegistryIsolationMode.ToString());
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedMemoryObjects, mIsolatedMemoryObjects);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CIsolationOptions_IsolatedSyncronizationObjects, mIsolatedSyncronizationObjects);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CExternalCOMObjects, mExternalComObjects);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CExternalDLLs, mExternalDLLs);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CPermittedGroups, mPermittedGroups);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CInventoryName, mInventoryName);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CUpgradePath, mUpgradePath);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CIsolationOptions_IsolatedMemoryObjects, mIsolatedMemoryObjects);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CIsolationOptions_IsolatedSyncronizationObjects, mIsolatedSyncronizationObjects);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CExternalCOMObjects, mExternalComObjects);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CExternalDLLs, mExternalDLLs);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CPermittedGroups, mPermittedGroups);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CInventoryName, mInventoryName);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CUpgradePath, mUpgradePath);
 				// Yes/no values are written as integers, matching the ReadInt calls in the
 				// constructor.
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CAutoStartServices, (int)mAutoStartServices);
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CAutoShutdownServices, (int)mAutoShutdownServices);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CAutoStartServices, (int)mAutoStartServices);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CAutoShutdownServices, (int)mAutoShutdownServices);
 				
-				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIName, mMsiFileName);
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CMSIDefaultInstallAllUsers, (int)mMsiDefaultInstallAllUsers);
-				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIInstallationPath, mMsiInstallationPath);
-				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIManufacturer, mMsiManufacturer);
-				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIProductCode, mMsiProductCode);
-				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIProductVersion, mMsiProductVersion);
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CMSIRequireElevatedPrivileges, (int)mMsiRequireElevatedPrivileges);
-				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CMSIUpgradeCode, mMsiUpgradeCode);
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CNetRelaunch, (int)mNetRelaunch);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxName, mSandboxName);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxDirectory, mSandboxPath);
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CRemoveSandboxOnExit, (int)mRemoveSandboxOnExit);
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxNetDrives, (int)mSandboxNetDrives);
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CSandboxRemovableDisks, (int)mSandboxRemovableDisks);
-				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.COutdir, mOutdir);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CLogPath, mLogPath);
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CDisabletracing, (int)mDisableTracing);
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualizeExternalOutOfProcessCOM, (int)mVirtualizeExternalOutOfProcessCOM);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualComputerName, mVirtualComputerName);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CVirtualDrives, mVirtualDrives);
+				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.CMSIName, mMsiFileName);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CMSIDefaultInstallAllUsers, (int)mMsiDefaultInstallAllUsers);
+				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.CMSIInstallationPath, mMsiInstallationPath);
+				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.CMSIManufacturer, mMsiManufacturer);
+				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.CMSIProductCode, mMsiProductCode);
+				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.CMSIProductVersion, mMsiProductVersion);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CMSIRequireElevatedPrivileges, (int)mMsiRequireElevatedPrivileges);
+				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.CMSIUpgradeCode, mMsiUpgradeCode);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CNetRelaunch, (int)mNetRelaunch);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CSandboxName, mSandboxName);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CSandboxDirectory, mSandboxPath);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CRemoveSandboxOnExit, (int)mRemoveSandboxOnExit);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CSandboxNetDrives, (int)mSandboxNetDrives);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CSandboxRemovableDisks, (int)mSandboxRemovableDisks);
+				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.COutdir, mOutdir);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CLogPath, mLogPath);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CDisabletracing, (int)mDisableTracing);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CVirtualizeExternalOutOfProcessCOM, (int)mVirtualizeExternalOutOfProcessCOM);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CVirtualComputerName, mVirtualComputerName);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CVirtualDrives, mVirtualDrives);
 				
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CRequiredAppLinks, mRequiredAppLinks);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.COptionalAppLinks, mOptionalAppLinks);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CRequiredAppLinks, mRequiredAppLinks);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.COptionalAppLinks, mOptionalAppLinks);
 
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncURL, mAppSyncURL);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdateFrequency, mAppSyncUpdateFrequency);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpirePeriod, mAppSyncExpirePeriod);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningPeriod, mAppSyncWarningPeriod);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningFrequency, mAppSyncWarningFrequency);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncWarningMessage, mAppSyncWarningMessage);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncExpireMessage, mAppSyncExpireMessage);
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncUpdatedMessage, mAppSyncUpdatedMessage);
-				ini.WriteInt(PackageFacade.CActivePackageSolution, PackageFacade.CAppSyncClearSandboxOnUpdate, (int)mAppSyncClearSandboxOnUpdate);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CAppSyncURL, mAppSyncURL);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CAppSyncUpdateFrequency, mAppSyncUpdateFrequency);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CAppSyncExpirePeriod, mAppSyncExpirePeriod);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CAppSyncWarningPeriod, mAppSyncWarningPeriod);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CAppSyncWarningFrequency, mAppSyncWarningFrequency);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CAppSyncWarningMessage, mAppSyncWarningMessage);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CAppSyncExpireMessage, mAppSyncExpireMessage);
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CAppSyncUpdatedMessage, mAppSyncUpdatedMessage);
+				ini.WriteInt(PackageFacade.CBuildOptions, PackageFacade.CAppSyncClearSandboxOnUpdate, (int)mAppSyncClearSandboxOnUpdate);
 
 				// Written by name, matching the string parse in the constructor.
-				ini.WriteString(PackageFacade.CActivePackageSolution, PackageFacade.CChildProcessEnvironmentDefault, mChildProcessEnvironmentDefault.ToString());
-				ini.WriteValue(PackageFacade.CActivePackageSolution, PackageFacade.CChildProcessEnvironmentExceptions, mChildProcessEnvironmentExceptions);
+				ini.WriteString(PackageFacade.CBuildOptions, PackageFacade.CChildProcessEnvironmentDefault, mChildProcessEnvironmentDefault.ToString());
+				ini.WriteValue(PackageFacade.CBuildOptions, PackageFacade.CChildProcessEnvironmentExceptions, mChildProcessEnvironmentExceptions);
 
 				// The flag is cleared only after every write above has succeeded.
 				dirty = false;//So by writing all options, all options are dirty=false.
