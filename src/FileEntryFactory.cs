@@ -1,13 +1,13 @@
 using System;
 using System.IO;
 
-public sealed partial class FileEntryFactory : IArchive
+public sealed partial class FileEntryFactory : IEntryFactory
 {
 	/// <summary>
 	/// Builds archive entries from paths, taking times and attributes from disk when the path
 	/// exists.
 	/// </summary>
-	private IStringCipher cipher;
+	private INameTransform nameTransform;
 
 	private FileEntryFactory.TimeMode timeMode;
 
@@ -27,35 +27,35 @@ public sealed partial class FileEntryFactory : IArchive
 
 	public FileEntryFactory()
 	{
-		this.cipher = new PathResolver();
+		this.nameTransform = new EntryNameTransform();
 	}
 
 	public FileEntryFactory(FileEntryFactory.TimeMode timeMode)
 	{
 		this.timeMode = timeMode;
-		this.cipher = new PathResolver();
+		this.nameTransform = new EntryNameTransform();
 	}
 
 	public FileEntryFactory(DateTime fixedTime)
 	{
 		this.timeMode = FileEntryFactory.TimeMode.Fixed;
 		this.SetFixedTime(fixedTime);
-		this.cipher = new PathResolver();
+		this.nameTransform = new EntryNameTransform();
 	}
 
-	public IStringCipher GetCipher()
+	public INameTransform GetNameTransform()
 	{
-		return this.cipher;
+		return this.nameTransform;
 	}
 
-	public void SetCipher(IStringCipher value)
+	public void SetNameTransform(INameTransform value)
 	{
 		if (value == null)
 		{
-			this.cipher = new PathResolver();
+			this.nameTransform = new EntryNameTransform();
 			return;
 		}
-		this.cipher = value;
+		this.nameTransform = value;
 	}
 
 	public FileEntryFactory.TimeMode GetTimeMode()
@@ -124,7 +124,7 @@ public sealed partial class FileEntryFactory : IArchive
 	/// </summary>
 	public ArchiveEntry AddEntry(string path, bool useFileSystem)
 	{
-		ArchiveEntry entry = new ArchiveEntry(this.cipher.Encrypt(path));
+		ArchiveEntry entry = new ArchiveEntry(this.nameTransform.TransformFile(path));
 		entry.IsUtf8 = this.flagSet;
 		int attributes = 0;
 		bool applyAttributes = this.attributesToSet != 0;
@@ -191,7 +191,7 @@ public sealed partial class FileEntryFactory : IArchive
 	/// </summary>
 	public ArchiveEntry AddDirectory(string path, bool useFileSystem)
 	{
-		ArchiveEntry entry = new ArchiveEntry(this.cipher.Decrypt(path));
+		ArchiveEntry entry = new ArchiveEntry(this.nameTransform.TransformDirectory(path));
 		entry.CompressedSize = 0L;
 		int attributes = 0;
 		DirectoryInfo directoryInfo = null;
@@ -254,14 +254,14 @@ public sealed partial class FileEntryFactory : IArchive
 	/// <summary>
 	/// Turns a path into an entry name: a file's as it is sanitized, a folder's ending in '/'.
 	/// </summary>
-	private sealed class PathResolver : IStringCipher
+	private sealed class EntryNameTransform : INameTransform
 	{
-		public string Encrypt(string path)
+		public string TransformFile(string path)
 		{
 			return ArchiveEntry.SanitizeName(path);
 		}
 
-		public string Decrypt(string path)
+		public string TransformDirectory(string path)
 		{
 			string name = ArchiveEntry.SanitizeName(path);
 			return name.EndsWith("/") ? name : name + "/";

@@ -1,14 +1,14 @@
 using System.IO;
 using Peltaro.Deliverables.ThinAppHelper.DataContainer;
 
-public interface IArchive
+public interface IEntryFactory
 {
     ArchiveEntry AddEntry(string name);
     ArchiveEntry AddEntry(string name, bool useDefaults);
     ArchiveEntry AddDirectory(string name);
     ArchiveEntry AddDirectory(string name, bool useDefaults);
-    IStringCipher GetCipher();
-    void SetCipher(IStringCipher cipher);
+    INameTransform GetNameTransform();
+    void SetNameTransform(INameTransform nameTransform);
 }
 
 public enum CompressionMethod
@@ -73,9 +73,9 @@ public interface IFileMatcher
     bool Matches(string path);
 }
 
-public interface IStringCipher
+public interface INameTransform
 {
-    string Encrypt(string text);
-    string Decrypt(string text);
+    string TransformFile(string text);
+    string TransformDirectory(string text);
 }
 
