@@ -19,16 +19,16 @@ public sealed partial class RecentProjectsPanel : UserControl
         {
             if (string.IsNullOrEmpty(location)) return;
             if (!Directory.Exists(location)) return;
-            name = RecentProjectsPanel.ShortAssemblyName(location);
+            name = RecentProjectsPanel.ShortenPath(location);
             path = location;
         }
 
         public override string ToString()
         {
-            return ShortAssemblyName();
+            return ShortName();
         }
 
-        public string ShortAssemblyName()
+        public string ShortName()
         {
             return name;
         }
@@ -57,25 +57,25 @@ public sealed partial class RecentProjectsPanel : UserControl
 		RefreshFileList();
 	}
 
-	private void UpdateCurrentFolder(ProjectBuilder module)
+	private void UpdateCurrentFolder(ProjectBuilder project)
 	{
-		// The placeholder text and hidden buttons are set first, so a null module leaves the panel
+		// The placeholder text and hidden buttons are set first, so a null project leaves the panel
 		// in its no-project state.
 		lblFolderName.Text = StringTable.Get(-713592821);
 		pnlBackup.Visible = false;
 		pnlOpenExplorer.Visible = false;
-		if (module != null)
+		if (project != null)
 		{
 			// Clears the list selection so it doesn't point at a different folder from the opened
 			// project.
 			lstExpansions.SelectedIndex = -1;
-			lblFolderName.Text = module.GetFileName();
+			lblFolderName.Text = project.GetFileName();
 			pnlBackup.Visible = true;
 			pnlOpenExplorer.Visible = true;
 		}
 	}
 
-	private static string ShortAssemblyName(string text)
+	private static string ShortenPath(string text)
 	{
 		// Paths under 55 characters are shown unchanged.
 		if (text.Length < 55) return text;
@@ -92,7 +92,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 		return text.Substring(0, 55 - (text.Length - lastIndexOfSlash)) + StringTable.Get(-713615375) + text.Substring(lastIndexOfSlash);
 	}
 
-	private void UpdateMruUI(ProjectBuilder module)
+	private void UpdateMruUI(ProjectBuilder project)
 	{
 		UpdateMruUI();
 	}
@@ -130,7 +130,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 	public void RefreshFileList()
 	{
 		// Show last
-		lblLastFolder.Text = ShortAssemblyName(AppSettings.GetProjectsFolder());
+		lblLastFolder.Text = ShortenPath(AppSettings.GetProjectsFolder());
 		ttMru.SetToolTip(lblLastFolder, AppSettings.GetProjectsFolder() + StringTable.Get(-713591810));
 
 		// Show files
@@ -218,7 +218,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 
 	private void lstExpansions_Backup_Click(object sender, EventArgs e)
 	{
-		lstExpansions_Backup_Click(AppSettings.GetCurrentProject(), AppSettings.GetSharedPath());
+		BackupProject(AppSettings.GetCurrentProject(), AppSettings.GetSharedPath());
 	}
 
 	private void lstExpansions_OpenExplorer_Click(object sender, EventArgs e)
@@ -227,10 +227,10 @@ public sealed partial class RecentProjectsPanel : UserControl
 	}
 	#endregion
 
-	private void lstExpansions_Backup_Click(ProjectBuilder link, string backupPath)
+	private void BackupProject(ProjectBuilder project, string backupPath)
 	{
 		// Chech for exists & write
-		if (link == null || !Directory.Exists(link.GetFullPath()))
+		if (project == null || !Directory.Exists(project.GetFullPath()))
 		{
 			MessageBox.Show(StringTable.Get(-713591935), StringTable.Get(-713606527), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return;
@@ -244,7 +244,7 @@ public sealed partial class RecentProjectsPanel : UserControl
 		}
 		// Backup
 		DeployForm.BackupFolder(
-			link.GetFullPath(),
-			Path.Combine(AppSettings.GetSharedPath(), link.GetFileName() + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".zip"));
+			project.GetFullPath(),
+			Path.Combine(AppSettings.GetSharedPath(), project.GetFileName() + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm") + ".zip"));
 	}
 }
