@@ -58,12 +58,12 @@ partial class RegistryTreeEditor
 		this.addValueMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.addKeyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.valueMenuSeparator = new System.Windows.Forms.ToolStripSeparator();
-		this.addValueKind3MenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.addValueKind0MenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.addValueKind1MenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.addValueKind2MenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.addValueKind4MenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.addValueKind5MenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.addStringValueMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.addBinaryValueMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.addDWordValueMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.addQWordValueMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.addMultiStringValueMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this.addExpandStringValueMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.removeValueMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.stateImageList = new System.Windows.Forms.ImageList(this.components);
 		this.bottomPanel = new System.Windows.Forms.Panel();
@@ -308,12 +308,12 @@ partial class RegistryTreeEditor
 		this.addValueMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
         this.addKeyMenuItem,
         this.valueMenuSeparator,
-        this.addValueKind3MenuItem,
-        this.addValueKind0MenuItem,
-        this.addValueKind1MenuItem,
-        this.addValueKind2MenuItem,
-        this.addValueKind4MenuItem,
-        this.addValueKind5MenuItem});
+        this.addStringValueMenuItem,
+        this.addBinaryValueMenuItem,
+        this.addDWordValueMenuItem,
+        this.addQWordValueMenuItem,
+        this.addMultiStringValueMenuItem,
+        this.addExpandStringValueMenuItem});
 		this.addValueMenuItem.Name = "cmNewValue";
 		this.addValueMenuItem.Size = new System.Drawing.Size(107, 22);
 		this.addValueMenuItem.Text = "&New";
@@ -330,47 +330,47 @@ partial class RegistryTreeEditor
 		this.valueMenuSeparator.Name = "seperatorNameOperations";
 		this.valueMenuSeparator.Size = new System.Drawing.Size(195, 6);
 		// 
-		// addValueKind3MenuItem
+		// addStringValueMenuItem
 		// 
-		this.addValueKind3MenuItem.Name = "cmEditString";
-		this.addValueKind3MenuItem.Size = new System.Drawing.Size(198, 22);
-		this.addValueKind3MenuItem.Text = "String (REG_SZ)";
-		this.addValueKind3MenuItem.Click += new System.EventHandler(this.OnAddValueKind3Click);
+		this.addStringValueMenuItem.Name = "cmEditString";
+		this.addStringValueMenuItem.Size = new System.Drawing.Size(198, 22);
+		this.addStringValueMenuItem.Text = "String (REG_SZ)";
+		this.addStringValueMenuItem.Click += new System.EventHandler(this.OnAddStringValueClick);
 		// 
-		// addValueKind0MenuItem
+		// addBinaryValueMenuItem
 		// 
-		this.addValueKind0MenuItem.Name = "cmEditBinary";
-		this.addValueKind0MenuItem.Size = new System.Drawing.Size(198, 22);
-		this.addValueKind0MenuItem.Text = "Binary (REG_BIN)";
-		this.addValueKind0MenuItem.Click += new System.EventHandler(this.OnAddValueKind0Click);
+		this.addBinaryValueMenuItem.Name = "cmEditBinary";
+		this.addBinaryValueMenuItem.Size = new System.Drawing.Size(198, 22);
+		this.addBinaryValueMenuItem.Text = "Binary (REG_BIN)";
+		this.addBinaryValueMenuItem.Click += new System.EventHandler(this.OnAddBinaryValueClick);
 		// 
-		// addValueKind1MenuItem
+		// addDWordValueMenuItem
 		// 
-		this.addValueKind1MenuItem.Name = "cmEditDWord";
-		this.addValueKind1MenuItem.Size = new System.Drawing.Size(198, 22);
-		this.addValueKind1MenuItem.Text = "DWord (REG_DWORD)";
-		this.addValueKind1MenuItem.Click += new System.EventHandler(this.OnAddValueKind1Click);
+		this.addDWordValueMenuItem.Name = "cmEditDWord";
+		this.addDWordValueMenuItem.Size = new System.Drawing.Size(198, 22);
+		this.addDWordValueMenuItem.Text = "DWord (REG_DWORD)";
+		this.addDWordValueMenuItem.Click += new System.EventHandler(this.OnAddDWordValueClick);
 		// 
-		// addValueKind2MenuItem
+		// addQWordValueMenuItem
 		// 
-		this.addValueKind2MenuItem.Name = "cmEditQWord";
-		this.addValueKind2MenuItem.Size = new System.Drawing.Size(198, 22);
-		this.addValueKind2MenuItem.Text = "QWord (REG_QWORD)";
-		this.addValueKind2MenuItem.Click += new System.EventHandler(this.OnAddValueKind2Click);
+		this.addQWordValueMenuItem.Name = "cmEditQWord";
+		this.addQWordValueMenuItem.Size = new System.Drawing.Size(198, 22);
+		this.addQWordValueMenuItem.Text = "QWord (REG_QWORD)";
+		this.addQWordValueMenuItem.Click += new System.EventHandler(this.OnAddQWordValueClick);
 		// 
-		// addValueKind4MenuItem
+		// addMultiStringValueMenuItem
 		// 
-		this.addValueKind4MenuItem.Name = "cmEditMultiString";
-		this.addValueKind4MenuItem.Size = new System.Drawing.Size(198, 22);
-		this.addValueKind4MenuItem.Text = "Multi String (REG_MULTI_SZ)";
-		this.addValueKind4MenuItem.Click += new System.EventHandler(this.OnAddValueKind4Click);
+		this.addMultiStringValueMenuItem.Name = "cmEditMultiString";
+		this.addMultiStringValueMenuItem.Size = new System.Drawing.Size(198, 22);
+		this.addMultiStringValueMenuItem.Text = "Multi String (REG_MULTI_SZ)";
+		this.addMultiStringValueMenuItem.Click += new System.EventHandler(this.OnAddMultiStringValueClick);
 		// 
-		// addValueKind5MenuItem
+		// addExpandStringValueMenuItem
 		// 
-		this.addValueKind5MenuItem.Name = "cmEditExpandString";
-		this.addValueKind5MenuItem.Size = new System.Drawing.Size(198, 22);
-		this.addValueKind5MenuItem.Text = "Expanded String (REG_EXPAND_SZ)";
-		this.addValueKind5MenuItem.Click += new System.EventHandler(this.OnAddValueKind5Click);
+		this.addExpandStringValueMenuItem.Name = "cmEditExpandString";
+		this.addExpandStringValueMenuItem.Size = new System.Drawing.Size(198, 22);
+		this.addExpandStringValueMenuItem.Text = "Expanded String (REG_EXPAND_SZ)";
+		this.addExpandStringValueMenuItem.Click += new System.EventHandler(this.OnAddExpandStringValueClick);
 		// 
 		// removeValueMenuItem
 		// 
@@ -571,12 +571,12 @@ partial class RegistryTreeEditor
 	private ToolStripMenuItem addValueMenuItem;
 	private ToolStripMenuItem addKeyMenuItem;
 	private ToolStripSeparator valueMenuSeparator;
-	private ToolStripMenuItem addValueKind3MenuItem;
-	private ToolStripMenuItem addValueKind0MenuItem;
-	private ToolStripMenuItem addValueKind1MenuItem;
-	private ToolStripMenuItem addValueKind2MenuItem;
-	private ToolStripMenuItem addValueKind4MenuItem;
-	private ToolStripMenuItem addValueKind5MenuItem;
+	private ToolStripMenuItem addStringValueMenuItem;
+	private ToolStripMenuItem addBinaryValueMenuItem;
+	private ToolStripMenuItem addDWordValueMenuItem;
+	private ToolStripMenuItem addQWordValueMenuItem;
+	private ToolStripMenuItem addMultiStringValueMenuItem;
+	private ToolStripMenuItem addExpandStringValueMenuItem;
 	private ToolStripMenuItem removeValueMenuItem;
 	private ToolStripMenuItem expandAllMenuItem;
 	private Label pathLabel;

@@ -685,32 +685,32 @@ public sealed partial class RegistryTreeEditor : UserControl
 	}
 	#endregion
 
-	private void OnAddValueKind3Click(object sender, EventArgs e)
+	private void OnAddStringValueClick(object sender, EventArgs e)
 	{
 		AddValue(RegistryType.String);
 	}
 
-	private void OnAddValueKind0Click(object sender, EventArgs e)
+	private void OnAddBinaryValueClick(object sender, EventArgs e)
 	{
 		AddValue(RegistryType.Binary);
 	}
 
-	private void OnAddValueKind1Click(object sender, EventArgs e)
+	private void OnAddDWordValueClick(object sender, EventArgs e)
 	{
 		AddValue(RegistryType.DWord);
 	}
 
-	private void OnAddValueKind2Click(object sender, EventArgs e)
+	private void OnAddQWordValueClick(object sender, EventArgs e)
 	{
 		AddValue(RegistryType.QWord);
 	}
 
-	private void OnAddValueKind4Click(object sender, EventArgs e)
+	private void OnAddMultiStringValueClick(object sender, EventArgs e)
 	{
 		AddValue(RegistryType.StringMulti);
 	}
 
-	private void OnAddValueKind5Click(object sender, EventArgs e)
+	private void OnAddExpandStringValueClick(object sender, EventArgs e)
 	{
 		AddValue(RegistryType.StringExpandable);
 	}

@@ -59,11 +59,11 @@ public class RegistryEditorTests : IDisposable
         Assert.Equal("HKEY_CURRENT_USER", tree.SelectedNode.Parent.Text);
         using (new DialogAnswerer("Path", "Count", "Blob", "List", "Expand"))
         {
-            Click("addValueKind3MenuItem");
-            Click("addValueKind1MenuItem");
-            Click("addValueKind0MenuItem");
-            Click("addValueKind4MenuItem");
-            Click("addValueKind5MenuItem");
+            Click("addStringValueMenuItem");
+            Click("addDWordValueMenuItem");
+            Click("addBinaryValueMenuItem");
+            Click("addMultiStringValueMenuItem");
+            Click("addExpandStringValueMenuItem");
         }
         Click("fullButton");
 
@@ -107,7 +107,7 @@ public class RegistryEditorTests : IDisposable
     {
         AddKey("HKEY_USERS");
         using (new DialogAnswerer("Name"))
-            Click("addValueKind0MenuItem");
+            Click("addBinaryValueMenuItem");
         RegistryKeyItem key = Key("HKEY_USERS");
         Assert.Equal(IsolationModesExt.WriteCopy, key.GetIsolationMode());
 
@@ -131,8 +131,8 @@ public class RegistryEditorTests : IDisposable
         AddKey("HKEY_USERS");
         using (new DialogAnswerer("Path", "PATH", "path", "Other"))
         {
-            Click("addValueKind3MenuItem");
-            Click("addValueKind3MenuItem");
+            Click("addStringValueMenuItem");
+            Click("addStringValueMenuItem");
         }
         Assert.Equal(new[] { "Path", "Other" }, Key("HKEY_USERS").RegEntries.Select(v => v.Name));
     }
