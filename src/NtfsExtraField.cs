@@ -35,31 +35,28 @@ public sealed class NtfsExtraField : IBlockWriter
 	{
 		using (MemoryStream memoryStream = new MemoryStream(data, offset, length, false))
 		{
-			using (LittleEndianStream efileBinaryReader = new LittleEndianStream(memoryStream))
+			using (LittleEndianStream reader = new LittleEndianStream(memoryStream))
 			{
-				efileBinaryReader.ReadInt();
-				while (efileBinaryReader.Position < efileBinaryReader.Length)
+				reader.ReadInt();
+				while (reader.Position < reader.Length)
 				{
-					int num = efileBinaryReader.ReadShort();
-					int num2 = efileBinaryReader.ReadShort();
-					if (num == 1)
+					int tag = reader.ReadShort();
+					int size = reader.ReadShort();
+					if (tag == 1)
 					{
-						if (num2 < 24)
+						if (size < 24)
 						{
 							break;
 						}
 						// Order in the block is modified, accessed, created.
-						long fileTime = efileBinaryReader.ReadLong();
-						this.modifiedTime = DateTime.FromFileTime(fileTime);
-						long fileTime2 = efileBinaryReader.ReadLong();
-						this.accessedTime = DateTime.FromFileTime(fileTime2);
-						long fileTime3 = efileBinaryReader.ReadLong();
-						this.createdTime = DateTime.FromFileTime(fileTime3);
+						this.modifiedTime = DateTime.FromFileTime(reader.ReadLong());
+						this.accessedTime = DateTime.FromFileTime(reader.ReadLong());
+						this.createdTime = DateTime.FromFileTime(reader.ReadLong());
 						break;
 					}
 					else
 					{
-						efileBinaryReader.Seek((long)num2, SeekOrigin.Current);
+						reader.Seek(size, SeekOrigin.Current);
 					}
 				}
 			}
@@ -74,16 +71,16 @@ public sealed class NtfsExtraField : IBlockWriter
 		byte[] result;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
-			using (LittleEndianStream efileBinaryWriter = new LittleEndianStream(memoryStream))
+			using (LittleEndianStream writer = new LittleEndianStream(memoryStream))
 			{
 				// Keeps memoryStream open when the writer is disposed.
-				efileBinaryWriter.SetOwnsStream(false);
-				efileBinaryWriter.WriteInt(0);
-				efileBinaryWriter.WriteShort(1);
-				efileBinaryWriter.WriteShort(24);
-				efileBinaryWriter.WriteLong(this.modifiedTime.ToFileTime());
-				efileBinaryWriter.WriteLong(this.accessedTime.ToFileTime());
-				efileBinaryWriter.WriteLong(this.createdTime.ToFileTime());
+				writer.SetOwnsStream(false);
+				writer.WriteInt(0);
+				writer.WriteShort(1);
+				writer.WriteShort(24);
+				writer.WriteLong(this.modifiedTime.ToFileTime());
+				writer.WriteLong(this.accessedTime.ToFileTime());
+				writer.WriteLong(this.createdTime.ToFileTime());
 				result = memoryStream.ToArray();
 			}
 		}

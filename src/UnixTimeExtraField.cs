@@ -11,7 +11,7 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 	/// Bit 1 is modified, bit 2 accessed, bit 4 created. Each set bit adds one 4-byte signed second
 	/// count, in that order.
 	/// </summary>
-	private UnixTimeExtraField.TimestampFlags flags;
+	private TimestampFlags flags;
 
 	private DateTime modifiedTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
@@ -34,27 +34,24 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 	{
 		using (MemoryStream memoryStream = new MemoryStream(data, offset, length, false))
 		{
-			using (LittleEndianStream efileBinaryReader = new LittleEndianStream(memoryStream))
+			using (LittleEndianStream reader = new LittleEndianStream(memoryStream))
 			{
 				// Flags read here replace any set earlier. Times absent from the block keep their
 				// old values but are dropped from GetData.
-				this.flags = (UnixTimeExtraField.TimestampFlags)((byte)efileBinaryReader.ReadByte());
+				this.flags = (TimestampFlags)reader.ReadByte();
 				// Each time is read only when its 4 bytes are there: a central directory block
 				// holds the flag byte and the modified time alone, whatever the flags say.
-				if ((int)((byte)((byte)this.flags & 1)) != 0 && length >= 5)
+				if ((this.flags & TimestampFlags.ModificationTime) != 0 && length >= 5)
 				{
-					int num = efileBinaryReader.ReadInt();
-					this.modifiedTime = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, num, 0)).ToLocalTime();
+					this.modifiedTime = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, reader.ReadInt(), 0)).ToLocalTime();
 				}
-				if ((int)((byte)((byte)this.flags & 2)) != 0 && memoryStream.Position + 4 <= length)
+				if ((this.flags & TimestampFlags.AccessTime) != 0 && memoryStream.Position + 4 <= length)
 				{
-					int num2 = efileBinaryReader.ReadInt();
-					this.accessedTime = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, num2, 0)).ToLocalTime();
+					this.accessedTime = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, reader.ReadInt(), 0)).ToLocalTime();
 				}
-				if ((int)((byte)((byte)this.flags & 4)) != 0 && memoryStream.Position + 4 <= length)
+				if ((this.flags & TimestampFlags.CreateTime) != 0 && memoryStream.Position + 4 <= length)
 				{
-					int num3 = efileBinaryReader.ReadInt();
-					this.createdTime = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, num3, 0)).ToLocalTime();
+					this.createdTime = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc) + new TimeSpan(0, 0, 0, reader.ReadInt(), 0)).ToLocalTime();
 				}
 			}
 		}
@@ -68,34 +65,22 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 		byte[] result;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
-			using (LittleEndianStream efileBinaryWriter = new LittleEndianStream(memoryStream))
+			using (LittleEndianStream writer = new LittleEndianStream(memoryStream))
 			{
-				efileBinaryWriter.SetOwnsStream(false);
-				efileBinaryWriter.WriteByte((byte)this.flags);
-				if ((int)((byte)((byte)this.flags & 1)) != 0)
+				writer.SetOwnsStream(false);
+				writer.WriteByte((byte)this.flags);
+				if ((this.flags & TimestampFlags.ModificationTime) != 0)
 				{
-					DateTime dateTime = this.modifiedTime.ToUniversalTime();
-					DateTime t = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-					TimeSpan timeSpan = dateTime - t.ToUniversalTime();
 					// Fractional seconds are truncated by the int cast.
-					int value = (int)timeSpan.TotalSeconds;
-					efileBinaryWriter.WriteInt(value);
+					writer.WriteInt((int)(this.modifiedTime.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds);
 				}
-				if ((int)((byte)((byte)this.flags & 2)) != 0)
+				if ((this.flags & TimestampFlags.AccessTime) != 0)
 				{
-					DateTime dateTime2 = this.accessedTime.ToUniversalTime();
-					DateTime t2 = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-					TimeSpan timeSpan2 = dateTime2 - t2.ToUniversalTime();
-					int value2 = (int)timeSpan2.TotalSeconds;
-					efileBinaryWriter.WriteInt(value2);
+					writer.WriteInt((int)(this.accessedTime.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds);
 				}
-				if ((int)((byte)((byte)this.flags & 4)) != 0)
+				if ((this.flags & TimestampFlags.CreateTime) != 0)
 				{
-					DateTime dateTime3 = this.createdTime.ToUniversalTime();
-					DateTime t3 = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-					TimeSpan timeSpan3 = dateTime3 - t3.ToUniversalTime();
-					int value3 = (int)timeSpan3.TotalSeconds;
-					efileBinaryWriter.WriteInt(value3);
+					writer.WriteInt((int)(this.createdTime.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds);
 				}
 				result = memoryStream.ToArray();
 			}
@@ -122,7 +107,7 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 			throw new ArgumentOutOfRangeException(StringTable.Get(-713594693));
 		}
 		// Setting a time also sets its flag bit, so GetData writes it.
-		this.flags = (UnixTimeExtraField.TimestampFlags)((byte)((byte)this.flags | 1));
+		this.flags |= TimestampFlags.ModificationTime;
 		this.modifiedTime = value;
 	}
 
@@ -137,7 +122,7 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 		{
 			throw new ArgumentOutOfRangeException(StringTable.Get(-713594693));
 		}
-		this.flags = (UnixTimeExtraField.TimestampFlags)((byte)((byte)this.flags | 2));
+		this.flags |= TimestampFlags.AccessTime;
 		this.accessedTime = value;
 	}
 
@@ -152,7 +137,7 @@ public sealed partial class UnixTimeExtraField : IBlockWriter
 		{
 			throw new ArgumentOutOfRangeException(StringTable.Get(-713594693));
 		}
-		this.flags = (UnixTimeExtraField.TimestampFlags)((byte)((byte)this.flags | 4));
+		this.flags |= TimestampFlags.CreateTime;
 		this.createdTime = value;
 	}
 
