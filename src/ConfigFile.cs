@@ -56,8 +56,8 @@ public sealed class ConfigFile
 	{
 		// The return is the character count without the terminating null, and longer values are
 		// cut to the buffer. ANSI bytes are decoded with Encoding.Default to match CharSet.Ansi.
-		int privateProfileString = ConfigFile.GetPrivateProfileString(section, key, defaultValue, this.buffer, this.buffer.Length, this.FullPath);
-		return Encoding.Default.GetString(this.buffer, 0, privateProfileString);
+		int length = ConfigFile.GetPrivateProfileString(section, key, defaultValue, this.buffer, this.buffer.Length, this.FullPath);
+		return Encoding.Default.GetString(this.buffer, 0, length);
 	}
 
 	public string ReadStringOrEmpty(string section, string key)
@@ -109,17 +109,14 @@ public sealed class ConfigFile
 	/// </summary>
 	public bool ReadBool(string section, string key, bool defaultValue)
 	{
-		string text;
-		if ((text = this.ReadString(section, key, defaultValue.ToString()).ToUpper()) != null)
+		string text = this.ReadString(section, key, defaultValue.ToString()).ToUpper();
+		if (text == StringTable.Get(-713598808) || text == StringTable.Get(-713593229))
 		{
-			if (text == StringTable.Get(-713598808) || text == StringTable.Get(-713593229))
-			{
-				return true;
-			}
-			if (text == StringTable.Get(-713598891) || text == StringTable.Get(-713594074))
-			{
-				return false;
-			}
+			return true;
+		}
+		if (text == StringTable.Get(-713598891) || text == StringTable.Get(-713594074))
+		{
+			return false;
 		}
 		throw new ApplicationException(StringTable.Get(-713598911) + key + StringTable.Get(-713598849) + section + StringTable.Get(-713598870));
 	}
@@ -153,8 +150,8 @@ public sealed class ConfigFile
 	public void WriteValue(string section, string key, string value)
 	{
 		// Zero means failure. Win32Exception picks up the error code because SetLastError is true.
-		int num = ConfigFile.WritePrivateProfileString(section, key, value, this.FullPath);
-		if (num == 0)
+		int result = ConfigFile.WritePrivateProfileString(section, key, value, this.FullPath);
+		if (result == 0)
 		{
 			throw new Win32Exception();
 		}
@@ -241,8 +238,8 @@ public sealed class ConfigFile
 
 	public void DeleteSection(string section)
 	{
-		int num = ConfigFile.WritePrivateProfileSection(section, null, this.FullPath);
-		if (num == 0)
+		int result = ConfigFile.WritePrivateProfileSection(section, null, this.FullPath);
+		if (result == 0)
 		{
 			throw new Win32Exception();
 		}
@@ -255,16 +252,16 @@ public sealed class ConfigFile
 	public string[] GetSectionNames()
 	{
 		// The buffer holds names separated by nulls. A result of 0 means no sections or no file.
-		int privateProfileSectionNames = ConfigFile.GetPrivateProfileSectionNames(this.buffer, this.buffer.Length, this.FullPath);
-		if (privateProfileSectionNames == 0)
+		int length = ConfigFile.GetPrivateProfileSectionNames(this.buffer, this.buffer.Length, this.FullPath);
+		if (length == 0)
 		{
 			return new string[0];
 		}
-		string text = Encoding.Default.GetString(this.buffer, 0, privateProfileSectionNames);
+		string names = Encoding.Default.GetString(this.buffer, 0, length);
 		// new char[1] is a single '\0', so the trailing nulls are trimmed and the rest split on
 		// it.
 		char[] separator = new char[1];
-		return text.TrimEnd(separator).Split(separator);
+		return names.TrimEnd(separator).Split(separator);
 	}
 
 	[DllImport("kernel32", CharSet = CharSet.Ansi, SetLastError = true)]
@@ -275,15 +272,14 @@ public sealed class ConfigFile
 	/// </summary>
 	public string[] GetKeysInSection(string section)
 	{
-		int privateProfileSection = ConfigFile.GetPrivateProfileSection(section, this.buffer, this.buffer.Length, this.FullPath);
-		if (privateProfileSection == 0)
+		int length = ConfigFile.GetPrivateProfileSection(section, this.buffer, this.buffer.Length, this.FullPath);
+		if (length == 0)
 		{
 			return new string[0];
 		}
-		string s = Encoding.Default.GetString(this.buffer, 0, privateProfileSection);
+		string entries = Encoding.Default.GetString(this.buffer, 0, length);
 		char[] separator = new char[1];
-		char[] separator2 = new char[1];
-		return s.TrimEnd(separator).Split(separator2);
+		return entries.TrimEnd(separator).Split(separator);
 	}
 
 	[DllImport("kernel32", CharSet = CharSet.Ansi, SetLastError = true)]
@@ -291,18 +287,18 @@ public sealed class ConfigFile
 
 	public string[] GetKeyNamesInSection(string section)
 	{
-		string[] array = this.GetKeysInSection(section);
-		if (array.Length == 0)
+		string[] entries = this.GetKeysInSection(section);
+		if (entries.Length == 0)
 		{
-			return array;
+			return entries;
 		}
-		string[] array2 = new string[array.Length];
-		for (int i = 0; i < array2.Length; i++)
+		string[] names = new string[entries.Length];
+		for (int i = 0; i < names.Length; i++)
 		{
 			// An entry without the separator makes IndexOf return -1, and Substring then throws.
-			array2[i] = array[i].Substring(0, array[i].IndexOf(StringTable.Get(-713619230)));
+			names[i] = entries[i].Substring(0, entries[i].IndexOf(StringTable.Get(-713619230)));
 		}
-		return array2;
+		return names;
 	}
 
 	private void Flush()

@@ -12,57 +12,57 @@ public sealed class ConfigMap
 {
 	private StringDictionary values;
 
-	public ConfigMap(string[] aliases)
+	public ConfigMap(string[] args)
 	{
 		this.values = new StringDictionary();
-		Regex regex = new Regex(StringTable.Get(-713595379), RegexOptions.IgnoreCase | RegexOptions.Compiled);
-		Regex regex2 = new Regex(StringTable.Get(-713595360), RegexOptions.IgnoreCase | RegexOptions.Compiled);
-		string text = null;
-		foreach (string text2 in aliases)
+		Regex switchRegex = new Regex(StringTable.Get(-713595379), RegexOptions.IgnoreCase | RegexOptions.Compiled);
+		Regex valueRegex = new Regex(StringTable.Get(-713595360), RegexOptions.IgnoreCase | RegexOptions.Compiled);
+		string pendingSwitch = null;
+		foreach (string argument in args)
 		{
 			// Splits into up to three pieces. One piece is a bare value for the pending switch,
 			// two a switch held pending, three a switch with its value.
-			string[] array = regex.Split(text2, 3);
-			switch (array.Length)
+			string[] parts = switchRegex.Split(argument, 3);
+			switch (parts.Length)
 			{
 			case 1:
-				if (text != null)
+				if (pendingSwitch != null)
 				{
-					if (!this.values.ContainsKey(text))
+					if (!this.values.ContainsKey(pendingSwitch))
 					{
-						array[0] = regex2.Replace(array[0], StringTable.Get(-713598504));
-						this.values.Add(text, array[0]);
+						parts[0] = valueRegex.Replace(parts[0], StringTable.Get(-713598504));
+						this.values.Add(pendingSwitch, parts[0]);
 					}
-					text = null;
+					pendingSwitch = null;
 				}
 				break;
 			case 2:
-				if (text != null && !this.values.ContainsKey(text))
+				if (pendingSwitch != null && !this.values.ContainsKey(pendingSwitch))
 				{
 					// A pending switch followed by another switch gets the default value.
-					this.values.Add(text, StringTable.Get(-713598525));
+					this.values.Add(pendingSwitch, StringTable.Get(-713598525));
 				}
-				text = array[1];
+				pendingSwitch = parts[1];
 				break;
 			case 3:
-				if (text != null && !this.values.ContainsKey(text))
+				if (pendingSwitch != null && !this.values.ContainsKey(pendingSwitch))
 				{
-					this.values.Add(text, StringTable.Get(-713598525));
+					this.values.Add(pendingSwitch, StringTable.Get(-713598525));
 				}
-				text = array[1];
-				if (!this.values.ContainsKey(text))
+				pendingSwitch = parts[1];
+				if (!this.values.ContainsKey(pendingSwitch))
 				{
-					array[2] = regex2.Replace(array[2], StringTable.Get(-713598504));
-					this.values.Add(text, array[2]);
+					parts[2] = valueRegex.Replace(parts[2], StringTable.Get(-713598504));
+					this.values.Add(pendingSwitch, parts[2]);
 				}
-				text = null;
+				pendingSwitch = null;
 				break;
 			}
 		}
 		// A switch that ends the list also gets the default value.
-		if (text != null && !this.values.ContainsKey(text))
+		if (pendingSwitch != null && !this.values.ContainsKey(pendingSwitch))
 		{
-			this.values.Add(text, StringTable.Get(-713598525));
+			this.values.Add(pendingSwitch, StringTable.Get(-713598525));
 		}
 	}
 

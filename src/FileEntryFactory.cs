@@ -233,9 +233,9 @@ public sealed partial class FileEntryFactory : IEntryFactory
 		{
 			entry.LastModified = this.fixedTime;
 		}
-		// Bit 16 (0x10, FileAttributes.Directory) is always set, so the entry reads as a folder
+		// The directory bit (0x10) is always set, so the entry reads as a folder
 		// even when the path is absent.
-		attributes = (attributes | this.attributesToSet | 16);
+		attributes = (attributes | this.attributesToSet | (int)FileAttributes.Directory);
 		entry.ExternalAttributes = attributes;
 		return entry;
 	}

@@ -10,31 +10,31 @@ public sealed class HtmlClipboard
 	/// </summary>
 	public static void CopyHtmlToClipboard(string data)
 	{
-		Encoding uTF = Encoding.UTF8;
-		string text = StringTable.Get(-713598516);
-		string text2 = StringTable.Get(-713598628) + uTF.WebName + StringTable.Get(-713598671);
-		string text3 = StringTable.Get(-713598722);
-		string arg = string.Format(text, new object[]
+		Encoding encoding = Encoding.UTF8;
+		string headerFormat = StringTable.Get(-713598516);
+		string prefix = StringTable.Get(-713598628) + encoding.WebName + StringTable.Get(-713598671);
+		string suffix = StringTable.Get(-713598722);
+		string emptyHeader = string.Format(headerFormat, new object[]
 		{
 			0,
 			0,
 			0,
 			0
 		});
-		int byteCount = uTF.GetByteCount(arg);
-		int byteCount2 = uTF.GetByteCount(text2);
-		int byteCount3 = uTF.GetByteCount(data);
-		int byteCount4 = uTF.GetByteCount(text3);
+		int headerLength = encoding.GetByteCount(emptyHeader);
+		int prefixLength = encoding.GetByteCount(prefix);
+		int dataLength = encoding.GetByteCount(data);
+		int suffixLength = encoding.GetByteCount(suffix);
 		// Example: header 100, prefix 50, data 20 and suffix 30 bytes give 100, 200, 150, 170.
-		string value = string.Format(text, new object[]
+		string value = string.Format(headerFormat, new object[]
 		{
-			byteCount,
-			byteCount + byteCount2 + byteCount3 + byteCount4,
-			byteCount + byteCount2,
-			byteCount + byteCount2 + byteCount3
-		}) + text2 + data + text3;
+			headerLength,
+			headerLength + prefixLength + dataLength + suffixLength,
+			headerLength + prefixLength,
+			headerLength + prefixLength + dataLength
+		}) + prefix + data + suffix;
 		DataObject dataObject = new DataObject();
-		dataObject.SetData(DataFormats.Html, new MemoryStream(uTF.GetBytes(value)));
+		dataObject.SetData(DataFormats.Html, new MemoryStream(encoding.GetBytes(value)));
 		Clipboard.SetDataObject(dataObject, true);
 	}
 }

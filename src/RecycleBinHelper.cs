@@ -9,7 +9,7 @@ public sealed class RecycleBinHelper
 	/// </summary>
 	public static bool DeleteToRecycleBin(string path)
 	{
-		RecycleBinHelper.ShellFileOpStruct fileOp = default(RecycleBinHelper.ShellFileOpStruct);
+		ShellFileOpStruct fileOp = default(ShellFileOpStruct);
 		fileOp.OwnerHandle = IntPtr.Zero;
 		fileOp.Operation = 3U;
 		fileOp.Flags = 80;
@@ -18,11 +18,11 @@ public sealed class RecycleBinHelper
 		fileOp.AnyOperationsAborted = 0;
 		fileOp.NameMappings = IntPtr.Zero;
 		// Any nonzero return counts as failure.
-		return (long)RecycleBinHelper.SHFileOperation(ref fileOp) == 0L;
+		return SHFileOperation(ref fileOp) == 0;
 	}
 
 	[DllImport("shell32.dll", CharSet = CharSet.Unicode)]
-	private static extern int SHFileOperation(ref RecycleBinHelper.ShellFileOpStruct lpFileOp);
+	private static extern int SHFileOperation(ref ShellFileOpStruct lpFileOp);
 
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
 	private struct ShellFileOpStruct

@@ -16,14 +16,14 @@ public sealed class ResourceLoader
 			if (manifestResourceStream != null)
 			{
 				manifestResourceStream.Position = 0L;
-				byte[] array = new byte[4096];
+				byte[] buffer = new byte[4096];
 				UTF8Encoding utf8Encoding = new UTF8Encoding();
 				// One decoder for all chunks, so a character split between two reads is kept whole.
 				Decoder utf8Decoder = utf8Encoding.GetDecoder();
-				char[] chars = new char[utf8Encoding.GetMaxCharCount(4096)];
-				for (int num = manifestResourceStream.Read(array, 0, 4096); num > 0; num = manifestResourceStream.Read(array, 0, 4096))
+				char[] chars = new char[utf8Encoding.GetMaxCharCount(buffer.Length)];
+				for (int read = manifestResourceStream.Read(buffer, 0, buffer.Length); read > 0; read = manifestResourceStream.Read(buffer, 0, buffer.Length))
 				{
-					stringBuilder.Append(chars, 0, utf8Decoder.GetChars(array, 0, num, chars, 0));
+					stringBuilder.Append(chars, 0, utf8Decoder.GetChars(buffer, 0, read, chars, 0));
 				}
 			}
 		}

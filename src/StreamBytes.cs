@@ -23,13 +23,13 @@ public sealed class StreamBytes
 		inputStream.Position = 0L;
 		// A read may return fewer bytes than asked, so reading goes on until the array is full or
 		// the stream ends; a stream that ends early gives null.
-		int num = 0;
+		int total = 0;
 		int read;
-		while (num < length && (read = inputStream.Read(array, num, (int)length - num)) > 0)
+		while (total < length && (read = inputStream.Read(array, total, (int)length - total)) > 0)
 		{
-			num += read;
+			total += read;
 		}
-		if ((long)num != length)
+		if (total != length)
 		{
 			return null;
 		}
