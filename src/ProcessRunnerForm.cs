@@ -43,26 +43,26 @@ public sealed partial class ProcessRunnerForm : Form
 		instance.statusHandler -= value;
 	}
 
-	public static bool ShowSplash(string text)
+	public static bool ShowSplash(string projectPath)
 	{
 		// Returns false while a run is already showing, or when no path is picked.
 		if (instance.Visible) return false;
 		string path = PathPicker.SelectPath(string.Empty);
 		if (path == null) return false;
 
-		WriteOutputLine("Test Started: " + text);
+		WriteOutputLine("Test Started: " + projectPath);
 		WriteOutputLine("Application Base Path: " + path);
 		WriteOutputLine(new string('=', 40));
 
 		instance.BackColor = System.Drawing.Color.DarkRed;
 		instance.logo.Spinning = true;
 		instance.titleLabel.Text = "Testing";
-		instance.subtitleLabel.Text = Path.GetFileName(text);
+		instance.subtitleLabel.Text = Path.GetFileName(projectPath);
 		// Fits the wider of the two labels plus their left offset and a 5-pixel margin.
 		instance.Width = Math.Max(instance.titleLabel.Width, instance.subtitleLabel.Width) + instance.subtitleLabel.Left + 5;
 		// The work runs on a pool thread while ShowDialog blocks the UI thread until the form
 		// closes.
-		ThreadPool.QueueUserWorkItem(new WaitCallback(RunProcessWorker), new BuildArgs(text, path));
+		ThreadPool.QueueUserWorkItem(new WaitCallback(RunProcessWorker), new BuildArgs(projectPath, path));
 		instance.ShowDialog();
 		return true;
 	}

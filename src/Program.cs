@@ -47,12 +47,9 @@ Exiting application.", "Unlock - ThinApp Tasks!", MessageBoxButtons.YesNo, Messa
 
     DialogResult ShowExceptionDialog(string caption, Exception e)
     {
-        string title;
-        title = "ERROR: ";
-
-        title += e.Message + "\r\n\r\n" + e.StackTrace;
-        Trace.TraceError(title);
+        string message = "ERROR: " + e.Message + "\r\n\r\n" + e.StackTrace;
+        Trace.TraceError(message);
         LogException(e);
-        return MessageBox.Show(title, caption, MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Error);
+        return MessageBox.Show(message, caption, MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Error);
     }
 }
