@@ -55,12 +55,10 @@ public sealed class MainForm : Form
 
     private void OnOpenClick(object sender, EventArgs e)
     {
-        using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+        string path = PathPicker.SelectPath(string.Empty);
+        if (path != null)
         {
-            if (dialog.ShowDialog() == DialogResult.OK)
-            {
-                recentProjectsPanel.OpenPath(dialog.SelectedPath);
-            }
+            recentProjectsPanel.OpenPath(path);
         }
     }
 
